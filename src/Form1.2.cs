@@ -7,7 +7,10 @@ using System.Management;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
+using System.Collections.Generic;
 using Aspose.Email.Mapi;
+using OutlookStyleControls;
+using SevenZip;
 using Newtonsoft.Json;
 using Paravit;
 
@@ -832,6 +835,274 @@ namespace NormeVo
         private void addOfflineFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
+        }
+
+        private void Form1_Load(object sender, EventArgs e)
+        {
+            this.tempPath = Path.Combine(Path.GetTempPath(), "NormeVo") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(this.tempPath);
+            this.olmreader = new OLMFileReader { tempPath = this.tempPath };
+            this.CurrentSource = this.olmreader;
+            this.pd = ProductData.Load();
+            this.lc = new LicenseData();
+            ImageList attachmentIcons = new ImageList { ImageSize = new System.Drawing.Size(16, 16) };
+            this.listView1.SmallImageList = attachmentIcons;
+            this.listView1.LargeImageList = attachmentIcons;
+            this._iconListManager = new IconListManager(attachmentIcons);
+        }
+
+        private void toolStripButtonOpen_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
+            {
+                openFileDialog.Filter = "Zimbra export (*.tgz)|*.tgz|All files (*.*)|*.*";
+                openFileDialog.Title = "Open a Zimbra export";
+                if (openFileDialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    this.OpenZimbraArchive(openFileDialog.FileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens a Zimbra .tgz export and shows its folders in the tree.
+        /// </summary>
+        /// <param name="fileName">the archive's path</param>
+        private void OpenZimbraArchive(string fileName)
+        {
+            SevenZipExtractor archive;
+            try
+            {
+                archive = new SevenZipExtractor(fileName);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, "The file is not a Zimbra archive:\n" + ex.Message, "Open", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            this.zipfile = archive;
+            this.olmreader.zipfile = archive;
+            this.OLMFilePath = fileName;
+            this.DestinationStoreName = Path.GetFileNameWithoutExtension(fileName);
+            this.sourceFileListData = new List<xFileInfo>();
+            this.olmfileInfo = new List<OLMFileInfo>();
+            this.olmfolderInfo = new List<OLMFolderInfo>();
+            this.FolderList = new List<TreeNodeCls>();
+            this.objectListView1.ClearObjects();
+            this.treeView1.BeginUpdate();
+            this.treeView1.Nodes.Clear();
+            this.treeView1.CheckBoxes = true;
+            TreeNode root = new TreeNode(Path.GetFileName(fileName));
+            this.treeView1.Nodes.Add(root);
+            foreach (ArchiveFileInfo entry in archive.ArchiveFileData)
+            {
+                string entryPath = entry.FileName.Replace('\\', '/').Trim('/');
+                string folderPath = entry.IsDirectory ? entryPath : Path.GetDirectoryName(entryPath.Replace('/', Path.DirectorySeparatorChar)).Replace(Path.DirectorySeparatorChar, '/');
+                this.AddFolderNode(root, folderPath);
+                if (!entry.IsDirectory)
+                {
+                    this.sourceFileListData.Add(new xFileInfo { entry = entry, FilePath = entryPath });
+                    this.olmfileInfo.Add(new OLMFileInfo { FullFilePath = entryPath });
+                }
+            }
+            root.Expand();
+            this.treeView1.EndUpdate();
+        }
+
+        /// <summary>
+        /// Finds or adds the node of an archive folder, with the nodes of its parents.
+        /// </summary>
+        private TreeNode AddFolderNode(TreeNode root, string folderPath)
+        {
+            if (string.IsNullOrEmpty(folderPath))
+            {
+                return root;
+            }
+            TreeNodeCls known = this.FolderList.Find(f => f.FullPath == folderPath);
+            if (known != null)
+            {
+                return known.TreeNode;
+            }
+            int slash = folderPath.LastIndexOf('/');
+            TreeNode parent = this.AddFolderNode(root, slash < 0 ? "" : folderPath.Substring(0, slash));
+            string name = folderPath.Substring(slash + 1);
+            string imageKey = FolderImageKey(name);
+            TreeNode node = new TreeNode(name) { Tag = folderPath, ImageKey = imageKey, SelectedImageKey = imageKey };
+            parent.Nodes.Add(node);
+            this.FolderList.Add(new TreeNodeCls { FullPath = folderPath, TreeNode = node });
+            this.olmfolderInfo.Add(new OLMFolderInfo());
+            return node;
+        }
+
+        /// <summary>
+        /// The icon of a folder in imageList1, chosen by the folder's name.
+        /// </summary>
+        private static string FolderImageKey(string folderName)
+        {
+            switch (folderName.ToLower())
+            {
+                case "inbox": return "INBOX.ico";
+                case "drafts": return "DRAFT.ico";
+                case "junk": return "JUNKMAIL.ico";
+                case "trash": return "DELETED.ico";
+                case "contacts": return "CONTACTS.ico";
+                case "calendar": return "CALENDAR.ico";
+                case "tasks": return "TASK.ico";
+                case "notes": return "NOTES.ico";
+                case "journal": return "JOURNAL.ico";
+                default: return "personal.ico";
+            }
+        }
+
+        private void treeView1_AfterCheck(object sender, TreeViewEventArgs e)
+        {
+            foreach (TreeNode child in e.Node.Nodes)
+            {
+                if (child.Checked != e.Node.Checked)
+                {
+                    child.Checked = e.Node.Checked;
+                }
+            }
+        }
+
+        private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            this.objectListView1.ClearObjects();
+            string folderPath = e.Node.Tag as string;
+            if (folderPath == null || this.sourceFileListData == null)
+            {
+                return;
+            }
+            this.SelectedFolder = e.Node.Text;
+            this.folderClass = folderPath;
+            this.currentFolderInfo = new OLMFolderInfo();
+            Dictionary<string, xFileInfo> items = new Dictionary<string, xFileInfo>();
+            foreach (xFileInfo file in this.sourceFileListData)
+            {
+                string extension = Path.GetExtension(file.FilePath).ToLower();
+                int slash = file.FilePath.LastIndexOf('/');
+                if ((slash < 0 ? "" : file.FilePath.Substring(0, slash)) != folderPath || (extension != ".eml" && extension != ".meta"))
+                {
+                    continue;
+                }
+                string item = file.FilePath.Substring(0, file.FilePath.Length - extension.Length);
+                if (!items.ContainsKey(item) || extension == ".eml")
+                {
+                    items[item] = file;
+                }
+            }
+            if (items.Count == 0)
+            {
+                return;
+            }
+            List<xFileInfo> itemFiles = new List<xFileInfo>(items.Values);
+            this.stop_process = false;
+            this.Progresspanel6.Visible = true;
+            this.button1Stop.Visible = true;
+            this.loadingCircle.Active = true;
+            this.olmreader.ExtractZimbraFileList(itemFiles);
+            string extractFolder = Path.Combine(this.tempPath, "MessagePrivew");
+            for (int i = 0; i < itemFiles.Count && !this.stop_process; i++)
+            {
+                this.loadingStatus.Text = "Please wait ... Loading Message " + (i + 1) + " of " + itemFiles.Count;
+                Application.DoEvents();
+                string file = Path.Combine(extractFolder, itemFiles[i].FilePath);
+                clsMessageHeader header = new clsMessageHeader { entry = itemFiles[i].entry, emlfilepath = file, no = i };
+                if (Path.GetExtension(file).ToLower() == ".eml")
+                {
+                    MapiMessage mapiMessage = this.olmreader.LoadZimbraMessage(file);
+                    header.szFrom = string.IsNullOrEmpty(mapiMessage.SenderEmailAddress) ? mapiMessage.SenderName : mapiMessage.SenderName + "<" + mapiMessage.SenderEmailAddress + ">";
+                    header.szSubject = mapiMessage.Subject;
+                    header.szDate = mapiMessage.DeliveryTime.ToString();
+                }
+                else
+                {
+                    try
+                    {
+                        MetaParentNode metaData = this.olmreader.LoadZimbraMetaData(file);
+                        header.szFrom = this.olmreader.GetDataMetaRootNode(metaData.Metadata, "sender");
+                        header.szSubject = this.olmreader.GetDataMetaRootNode(metaData.Metadata, "subject");
+                        string date = this.olmreader.GetDataMetaRootNode(metaData.Metadata, "date");
+                        header.szDate = string.IsNullOrEmpty(date) ? "" : this.olmreader.FromUnixTime(long.Parse(date)).ToString();
+                    }
+                    catch
+                    {
+                    }
+                }
+                this.objectListView1.AddObjects(new[] { header });
+            }
+            this.loadingCircle.Active = false;
+            this.button1Stop.Visible = false;
+            this.Progresspanel6.Visible = false;
+        }
+
+        private void outlookBar1_Click(object sender, OutlookBar.ButtonClickEventArgs e)
+        {
+            string imageKey;
+            switch (this.outlookBar1.SelectedButton == null ? "" : this.outlookBar1.SelectedButton.Text)
+            {
+                case "Mails": imageKey = "INBOX.ico"; break;
+                case "Contacts": imageKey = "CONTACTS.ico"; break;
+                case "Calendar": imageKey = "CALENDAR.ico"; break;
+                case "Tasks": imageKey = "TASK.ico"; break;
+                case "Notes": imageKey = "NOTES.ico"; break;
+                default: imageKey = "JOURNAL.ico"; break;
+            }
+            TreeNodeCls folder = this.FolderList.Find(f => f.TreeNode.ImageKey == imageKey);
+            if (folder != null)
+            {
+                this.treeView1.SelectedNode = folder.TreeNode;
+            }
+        }
+
+        private void objectListView1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            clsMessageHeader header = this.objectListView1.SelectedObject as clsMessageHeader;
+            if (header == null)
+            {
+                return;
+            }
+            if (this.currentFolderInfo.MessageList != null)
+            {
+                this.IMAPMailView(header);
+            }
+            else
+            {
+                this.OLMMessagePreView(header);
+            }
+        }
+
+        private void toolStripButton2_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void toolStripButtonExchange_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void toolStripButton2_Click_1(object sender, EventArgs e)
+        {
+        }
+
+        private void toolStripButtonExit_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        /// <summary>
+        /// Writes an attachment's bytes to a file.
+        /// </summary>
+        private void ByteArrayToFile(string fileName, byte[] byteArray)
+        {
+            File.WriteAllBytes(fileName, byteArray);
+        }
+
+        /// <summary>
+        /// Turns an RTF body into HTML.
+        /// </summary>
+        private string HTMLFromRtf(string rtf)
+        {
+            return string.IsNullOrEmpty(rtf) ? "" : RtfPipe.Rtf.ToHtml(rtf);
         }
     }
 }

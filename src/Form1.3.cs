@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using OutlookStyleControls;
 using Paravit;
 using MRG.Controls.UI;
+using BrightIdeasSoftware;
 
 namespace NormeVo
 {
@@ -780,5 +781,89 @@ namespace NormeVo
             ResumeLayout(false);
             PerformLayout();
         }
+
+        /// <summary>
+        /// Disposes the window's components along with the form.
+        /// </summary>
+        /// <param name="disposing">true when called from Dispose()</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private System.ComponentModel.IContainer components;
+        private MenuStrip menuStrip1;
+        private ToolStripMenuItem fileToolStripMenuItem;
+        private ToolStripMenuItem openToolStripMenuItem;
+        private ToolStripMenuItem exportToolStripMenuItem;
+        private ToolStripMenuItem exitToolStripMenuItem;
+        private ToolStripMenuItem helpToolStripMenuItem;
+        private ToolStripMenuItem aboutToolStripMenuItem;
+        private ToolStripMenuItem buyNowToolStripMenuItem;
+        private ToolStripMenuItem softwareHelpToolStripMenuItem;
+        private StatusStrip statusStrip1;
+        private ToolStripProgressBar progressBar1;
+        private ToolStripStatusLabel toolStripStatusLabel1;
+        private SplitContainer splitContainer1;
+        private SplitContainer splitContainer3;
+        private Panel panel2;
+        private TreeView treeView1;
+        private ImageList imageList1;
+        private Panel panel1;
+        private Label label1;
+        private SplitContainer splitContainer2;
+        private FastObjectListView objectListView1;
+        private OLVColumn cPath1;
+        private OLVColumn Att1;
+        private OLVColumn Mail1;
+        private OLVColumn From1;
+        private OLVColumn Subject1;
+        private OLVColumn Date1;
+        private ContextMenuStrip contextMenuStrip1;
+        private ToolStripMenuItem exportListItemsToolStripMenuItem;
+        private ImageList imageList2;
+        private Label textBoxszCc;
+        private Label textBoxszTo;
+        private Label LSubject;
+        private Label LFrom;
+        private Label LDate;
+        private Label label6;
+        private Label label5;
+        private Label label4;
+        private Label label3;
+        private Label label2;
+        private WebBrowser webBrowser1;
+        private PictureBox pictureBox1;
+        private ToolStrip toolStrip1;
+        private ToolStripButton toolStripButtonOpen;
+        private ToolStripSeparator toolStripSeparator1;
+        private ToolStripButton toolStripButtonOnline;
+        private ToolStripSeparator toolStripSeparator6;
+        private ToolStripButton toolStripButtonExport;
+        private ToolStripSeparator toolStripSeparator2;
+        private ToolStripButton toolStripButton1;
+        private ToolStripSeparator toolStripSeparator4;
+        private ToolStripButton toolStripButtonExchange;
+        private ToolStripSeparator toolStripSeparator8;
+        private ToolStripButton toolStripButtonBuyNow;
+        private ToolStripSeparator toolStripSeparator3;
+        private ToolStripButton toolStripButton2;
+        private ToolStripSeparator toolStripSeparator7;
+        private ToolStripButton toolStripButtonHelp;
+        private ToolStripSeparator toolStripSeparator5;
+        private ToolStripButton toolStripButtonExit;
+        private Panel panel3;
+        private Panel panel4;
+        private ListView listView1;
+        private Panel panel5;
+        private Panel Progresspanel6;
+        private Button button1Stop;
+        private LoadingCircle loadingCircle;
+        private Label loadingStatus;
+        private OutlookBar outlookBar1;
     }
 }

@@ -2,13 +2,53 @@ using Aspose.Email;
 using Aspose.Email.Clients.Imap;
 using Aspose.Email.Mapi;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using Paravit;
+using SevenZip;
 
 namespace NormeVo
 {
     public partial class Form1 : Form
     {
+        private IconListManager _iconListManager;
+        private object access_paramiter;
+        private bool connecting_thread;
+        private OLMFolderInfo currentFolderInfo = new OLMFolderInfo();
+        private OLMFileReader CurrentSource;
+        private string defaultusername;
+        private string DestinationStoreName;
+        private object exchange_client;
+        private string FileType = "tgz";
+        private string folderClass;
+        private List<TreeNodeCls> FolderList = new List<TreeNodeCls>();
+        private bool IgnoreMetafile;
+        private LicenseData lc;
+        private List<UserMailBox> MailBoxList = new List<UserMailBox>();
+        private List<OLMFileInfo> olmfileInfo = new List<OLMFileInfo>();
+        private string OLMFilePath;
+        private List<OLMFolderInfo> olmfolderInfo = new List<OLMFolderInfo>();
+        private OLMFileReader olmreader;
+        private ProductData pd;
+        private string SelectedFolder;
+        private string SoftwareAs = "Zimbra";
+        private ImapClient source_imap_client;
+        private List<xFileInfo> sourceFileListData;
+        private bool stop_process;
+        private List<ImapMessageInfo> tempMessageList = new List<ImapMessageInfo>();
+        private string tempPath;
+        private string usertype;
+        private SevenZipExtractor zipfile;
+
+        /// <summary>
+        /// Creates the main window.
+        /// </summary>
+        public Form1()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// IMAP message display method
         /// </summary>

@@ -1,12 +1,8 @@
 using System.Windows.Forms;
 using Aspose.Email;
-using Aspose.Email.Storage.Pst;
 using BrightIdeasSoftware;
 using SevenZip;
-using Microsoft.Exchange.WebServices.Data;
 using Aspose.Email.Mapi;
-using Aspose.Email.Storage.Mbox;
-using Aspose.Email.Mime;
 using System.Net.Mail;
 using MRG.Controls.UI;
 using Aspose.Email.Clients.Exchange.WebService;

@@ -13,10 +13,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Aspose.Email.Mapi;
 using Aspose.Email;
-using Aspose.Email.Tools;
-using Aspose.Email.Tools.Verification;
-using Aspose.Email.Tools.Search;
-using Aspose.Email.Mime;
 using Aspose.Email.Calendar;
 using System.Globalization;
 
