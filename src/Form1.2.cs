@@ -754,6 +754,10 @@ namespace NormeVo
             }
         }
 
+        private void toolStripButtonExchange_Click(object sender, EventArgs e)
+        {
+        }
+
         private void toolStripButton1_Click(object sender, EventArgs e)
         {
             if (this.treeView1.Nodes.Count == 0)
@@ -976,37 +980,21 @@ namespace NormeVo
             this.SelectedFolder = e.Node.Text;
             this.folderClass = folderPath;
             this.currentFolderInfo = new OLMFolderInfo();
-            Dictionary<string, xFileInfo> items = new Dictionary<string, xFileInfo>();
-            foreach (xFileInfo file in this.sourceFileListData)
-            {
-                string extension = Path.GetExtension(file.FilePath).ToLower();
-                int slash = file.FilePath.LastIndexOf('/');
-                if ((slash < 0 ? "" : file.FilePath.Substring(0, slash)) != folderPath || (extension != ".eml" && extension != ".meta"))
-                {
-                    continue;
-                }
-                string item = file.FilePath.Substring(0, file.FilePath.Length - extension.Length);
-                if (!items.ContainsKey(item) || extension == ".eml")
-                {
-                    items[item] = file;
-                }
-            }
-            if (items.Count == 0)
+            List<xFileInfo> itemFiles = ZimbraItems.FolderItems(this.sourceFileListData, folderPath);
+            if (itemFiles.Count == 0)
             {
                 return;
             }
-            List<xFileInfo> itemFiles = new List<xFileInfo>(items.Values);
             this.stop_process = false;
             this.Progresspanel6.Visible = true;
             this.button1Stop.Visible = true;
             this.loadingCircle.Active = true;
-            this.olmreader.ExtractZimbraFileList(itemFiles);
-            string extractFolder = Path.Combine(this.tempPath, "MessagePrivew");
+            List<string> files = ZimbraItems.Extract(this.olmreader, itemFiles);
             for (int i = 0; i < itemFiles.Count && !this.stop_process; i++)
             {
                 this.loadingStatus.Text = "Please wait ... Loading Message " + (i + 1) + " of " + itemFiles.Count;
                 Application.DoEvents();
-                string file = Path.Combine(extractFolder, itemFiles[i].FilePath);
+                string file = files[i];
                 clsMessageHeader header = new clsMessageHeader { entry = itemFiles[i].entry, emlfilepath = file, no = i };
                 if (Path.GetExtension(file).ToLower() == ".eml")
                 {
@@ -1039,7 +1027,7 @@ namespace NormeVo
         private void outlookBar1_Click(object sender, OutlookBar.ButtonClickEventArgs e)
         {
             string imageKey;
-            switch (this.outlookBar1.SelectedButton == null ? "" : this.outlookBar1.SelectedButton.Text)
+            switch (e.Button == null ? "" : e.Button.Text)
             {
                 case "Mails": imageKey = "INBOX.ico"; break;
                 case "Contacts": imageKey = "CONTACTS.ico"; break;
@@ -1070,14 +1058,6 @@ namespace NormeVo
             {
                 this.OLMMessagePreView(header);
             }
-        }
-
-        private void toolStripButton2_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void toolStripButtonExchange_Click(object sender, EventArgs e)
-        {
         }
 
         private void toolStripButton2_Click_1(object sender, EventArgs e)

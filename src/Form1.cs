@@ -49,6 +49,10 @@ namespace NormeVo
             InitializeComponent();
         }
 
+        private void toolStripButton2_Click(object sender, EventArgs e)
+        {
+        }
+
         /// <summary>
         /// IMAP message display method
         /// </summary>
