@@ -601,7 +601,7 @@ namespace NormeVo
 
         private void toolStripButtonAbout_Click(object sender, EventArgs e)
         {
-            Process.Start(this.pd.pd_about_url);
+            OpenAddress(this.pd.pd_about_url);
         }
 
         private void toolStripButtonExport_Click(object sender, EventArgs e)
@@ -668,7 +668,7 @@ namespace NormeVo
 
         private void toolStripButtonHelp_Click(object sender, EventArgs e)
         {
-            Process.Start(this.pd.pd_support_url);
+            OpenAddress(this.pd.pd_support_url);
         }
 
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
@@ -688,17 +688,17 @@ namespace NormeVo
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start(this.pd.pd_about_url);
+            OpenAddress(this.pd.pd_about_url);
         }
 
         private void buyNowToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start(this.pd.pd_buyurl);
+            OpenAddress(this.pd.pd_buyurl);
         }
 
         private void softwareHelpToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start(this.pd.pd_helpurl);
+            OpenAddress(this.pd.pd_helpurl);
         }
 
         private void ConnectToOffice365()
@@ -1062,6 +1062,26 @@ namespace NormeVo
 
         private void toolStripButton2_Click_1(object sender, EventArgs e)
         {
+            using (Registration registration = new Registration { lc = this.lc, Owner = this, StartPosition = FormStartPosition.CenterParent })
+            {
+                registration.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Opens an address in the default browser; under Linux through xdg-open, since Mono's
+        /// shell execute does not open addresses there.
+        /// </summary>
+        private static void OpenAddress(string address)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", address);
+            }
+            else
+            {
+                Process.Start(address);
+            }
         }
 
         private void toolStripButtonExit_Click(object sender, EventArgs e)

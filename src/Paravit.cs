@@ -1,4 +1,5 @@
 using System.Configuration;
+using Licensing;
 
 namespace Paravit
 {
@@ -45,5 +46,19 @@ namespace Paravit
         /// The current plan; the demo plan unless the licence server has accepted a key.
         /// </summary>
         public LicensePlan Plan { get; private set; } = LicensePlan.Demo;
+
+        /// <summary>
+        /// Sends the key to the licence server; the plan changes only when the server accepts it.
+        /// </summary>
+        /// <param name="key">the registration key</param>
+        /// <returns>true when the key was accepted</returns>
+        public bool Register(string key)
+        {
+            if (LicenseServer.Activate(key))
+            {
+                Plan = LicensePlan.Full;
+            }
+            return Plan == LicensePlan.Full;
+        }
     }
 }
