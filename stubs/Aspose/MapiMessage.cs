@@ -96,7 +96,8 @@ namespace Aspose.Email.Mapi
         internal void ReadBody(MR.Storage.Message msg)
         {
             Subject = msg.Subject;
-            Body = msg.BodyText;
+            // MsgReader's BodyText ends every line, the last one too, with a line break
+            Body = MsgFile.Text(msg, "1000") ?? msg.BodyText;
             BodyHtml = msg.BodyHtml;
             BodyRtf = msg.BodyRtf;
             BodyType = !String.IsNullOrEmpty(BodyHtml) ? BodyContentType.Html
