@@ -126,7 +126,7 @@ namespace NormeVo
                     }
                     if (!String.IsNullOrEmpty(taskInfoData.OPFTaskCopyNote))
                     {
-                        MapiTaskObj.Subject = ReverseUnSignedChar(taskInfoData.OPFTaskCopyNote);
+                        MapiTaskObj.Body = ReverseUnSignedChar(taskInfoData.OPFTaskCopyNote);
                     }
                     if (!String.IsNullOrEmpty(taskInfoData.OPFTaskCopyNotePlain))
                     {
@@ -621,7 +621,7 @@ namespace NormeVo
             MapiMessage mapiMessageBase = new MapiMessage();
             string name = PathCombine(tempPath, "empemail.eml");
 
-            createeml(name, TempMessage.MessageInfo.FromEmailAddress, TempMessage.MessageInfo.ToEmailAddress, TempMessage.MessageInfo.BCCEmailAddress, TempMessage.MessageInfo.CcEmailAddress, TempMessage.MessageInfo.ReceivedTime, TempMessage.MessageInfo.Subject);
+            createeml(name, TempMessage.MessageInfo.FromEmailAddress, TempMessage.MessageInfo.ToEmailAddress, TempMessage.MessageInfo.BCCEmailAddress, TempMessage.MessageInfo.CcEmailAddress, TempMessage.MessageInfo.ReceivedTime, ReverseUnSignedChar(TempMessage.MessageInfo.Subject));
 
             MailMessage msg = MailMessage.Load(name);
             if (TempMessage.MessageInfo.EmailAttachments != null)
