@@ -50,14 +50,14 @@ namespace NormeVo
             this.label1.Location = new Point(12, 15);
             this.label1.Name = "label1";
             this.label1.Text = "Save as:";
-            this.radioButtonMsg.AutoSize = true;
             this.radioButtonMsg.Checked = true;
             this.radioButtonMsg.Location = new Point(100, 13);
             this.radioButtonMsg.Name = "radioButtonMsg";
+            this.radioButtonMsg.Size = new Size(60, 20);
             this.radioButtonMsg.Text = "MSG";
-            this.radioButtonEml.AutoSize = true;
             this.radioButtonEml.Location = new Point(170, 13);
             this.radioButtonEml.Name = "radioButtonEml";
+            this.radioButtonEml.Size = new Size(60, 20);
             this.radioButtonEml.Text = "EML";
             this.label2.AutoSize = true;
             this.label2.Location = new Point(12, 48);
