@@ -56,17 +56,19 @@ namespace NormeVo.Tests
         }
 
         [Fact]
-        public void ExportNowWritesOneEmlPerItemOfTheCheckedFolders()
+        public void ExportNowWritesOneEmlPerItemOfTheCheckedFoldersOnly()
         {
             using (FormHost host = OpenArchive())
             {
                 Folder(host, "Inbox").Checked = true;
+                Folder(host, "Calendar").Checked = true;
                 DriveExport(host, "Eml");
                 host.Call("toolStripButtonExport_Click", null, EventArgs.Empty);
                 string store = Path.Combine(destination, "mailbox");
                 Func<string, string[]> subjects = folder => Directory.GetFiles(Path.Combine(store, folder), "*.eml").Select(f => MailMessage.Load(f).Subject).OrderBy(s => s).ToArray();
                 Assert.Equal(new[] { "Monthly report", "Welcome aboard" }, subjects("Inbox"));
                 Assert.Equal(new[] { "Project plan" }, subjects(Path.Combine("Inbox", "Projects")));
+                Assert.Equal(new[] { "Quarterly review" }, subjects("Calendar"));
                 Assert.False(Directory.Exists(Path.Combine(store, "Contacts")));
             }
         }
