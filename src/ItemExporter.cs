@@ -56,7 +56,7 @@ namespace NormeVo
                 MessageBox.Show(dialog, "The export stopped after " + written + " items:\n" + ex.Message, dialog.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            MessageBox.Show(dialog, "Export done: " + written + " items written.", dialog.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(dialog, "Export done. Items written: " + written + ".", dialog.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         /// <summary>
