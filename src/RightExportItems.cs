@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
@@ -12,17 +10,8 @@ namespace NormeVo
     /// <summary>
     /// Exports the rows selected in the message list to MSG or EML files.
     /// </summary>
-    public class RightExportItems : Form
+    public class RightExportItems : ItemExporter
     {
-        private Label label1;
-        private RadioButton radioButtonMsg;
-        private RadioButton radioButtonEml;
-        private Label label2;
-        private TextBox textBoxDestination;
-        private Button buttonBrowse;
-        private ProgressBar progressBar1;
-        private Button buttonExport;
-
         public string tempPath { get; set; }
         public string folderClass { get; set; }
         public string SoftwareAs { get; set; }
@@ -33,97 +22,29 @@ namespace NormeVo
         public string DestinationStoreName { get; set; }
 
         /// <summary>
-        /// Creates the dialog: format (MSG or EML), destination folder, progress bar and Export button.
+        /// Creates the dialog.
         /// </summary>
         public RightExportItems()
         {
-            this.label1 = new Label();
-            this.radioButtonMsg = new RadioButton();
-            this.radioButtonEml = new RadioButton();
-            this.label2 = new Label();
-            this.textBoxDestination = new TextBox();
-            this.buttonBrowse = new Button();
-            this.progressBar1 = new ProgressBar();
-            this.buttonExport = new Button();
-            this.SuspendLayout();
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(12, 15);
-            this.label1.Name = "label1";
-            this.label1.Text = "Save as:";
-            this.radioButtonMsg.Checked = true;
-            this.radioButtonMsg.Location = new Point(100, 13);
-            this.radioButtonMsg.Name = "radioButtonMsg";
-            this.radioButtonMsg.Size = new Size(60, 20);
-            this.radioButtonMsg.Text = "MSG";
-            this.radioButtonEml.Location = new Point(170, 13);
-            this.radioButtonEml.Name = "radioButtonEml";
-            this.radioButtonEml.Size = new Size(60, 20);
-            this.radioButtonEml.Text = "EML";
-            this.label2.AutoSize = true;
-            this.label2.Location = new Point(12, 48);
-            this.label2.Name = "label2";
-            this.label2.Text = "Destination folder:";
-            this.textBoxDestination.Location = new Point(12, 68);
-            this.textBoxDestination.Name = "textBoxDestination";
-            this.textBoxDestination.Size = new Size(360, 20);
-            this.buttonBrowse.Location = new Point(380, 66);
-            this.buttonBrowse.Name = "buttonBrowse";
-            this.buttonBrowse.Size = new Size(80, 24);
-            this.buttonBrowse.Text = "Browse...";
-            this.buttonBrowse.Click += new EventHandler(this.buttonBrowse_Click);
-            this.progressBar1.Location = new Point(12, 105);
-            this.progressBar1.Name = "progressBar1";
-            this.progressBar1.Size = new Size(448, 20);
-            this.buttonExport.Location = new Point(380, 140);
-            this.buttonExport.Name = "buttonExport";
-            this.buttonExport.Size = new Size(80, 24);
-            this.buttonExport.Text = "Export";
-            this.buttonExport.Click += new EventHandler(this.buttonExport_Click);
-            this.ClientSize = new Size(472, 176);
-            this.Controls.AddRange(new Control[] { this.label1, this.radioButtonMsg, this.radioButtonEml, this.label2, this.textBoxDestination, this.buttonBrowse, this.progressBar1, this.buttonExport });
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
             this.Name = "RightExportItems";
             this.Text = "Export List Items";
-            this.ResumeLayout(false);
-            this.PerformLayout();
         }
 
-        private void buttonBrowse_Click(object sender, EventArgs e)
+        internal override OLMFileReader CollectItems(List<List<string>> files, List<string> targets)
         {
-            using (FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog())
-            {
-                folderBrowserDialog.Description = "Choose the destination folder";
-                if (folderBrowserDialog.ShowDialog(this) == DialogResult.OK)
-                {
-                    this.textBoxDestination.Text = folderBrowserDialog.SelectedPath;
-                }
-            }
-        }
-
-        private void buttonExport_Click(object sender, EventArgs e)
-        {
-            List<string> files = new List<string>();
+            List<string> items = new List<string>();
             foreach (clsMessageHeader header in this.objectListView1.SelectedObjects)
             {
-                files.Add(header.emlfilepath);
+                items.Add(header.emlfilepath);
             }
-            if (files.Count == 0)
+            if (items.Count == 0)
             {
                 MessageBox.Show(this, "Select the items to export in the list first.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
+                return null;
             }
-            if (this.textBoxDestination.Text.Trim().Length == 0)
-            {
-                MessageBox.Show(this, "Choose a destination folder.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
-            OLMFileReader reader = new OLMFileReader { tempPath = this.tempPath };
-            string target = Path.Combine(this.textBoxDestination.Text.Trim(), this.DestinationStoreName, this.SelectedFolder);
-            this.buttonExport.Enabled = false;
-            ItemExporter.Export(this, reader, new List<List<string>> { files }, new List<string> { target }, this.radioButtonMsg.Checked, this.progressBar1);
-            this.buttonExport.Enabled = true;
+            files.Add(items);
+            targets.Add(Path.Combine(this.DestinationStoreName, this.SelectedFolder));
+            return new OLMFileReader { tempPath = this.tempPath };
         }
     }
 }
