@@ -972,6 +972,11 @@ namespace NormeVo
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
         {
             this.objectListView1.ClearObjects();
+            if (e.Node.Tag is UserMailBoxFolder)
+            {
+                this.ShowImapFolder((UserMailBoxFolder)e.Node.Tag);
+                return;
+            }
             string folderPath = e.Node.Tag as string;
             if (folderPath == null || this.sourceFileListData == null)
             {

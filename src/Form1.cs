@@ -51,6 +51,62 @@ namespace NormeVo
 
         private void toolStripButton2_Click(object sender, EventArgs e)
         {
+            LoginZimbra loginZimbra = new LoginZimbra { Owner = this, StartPosition = FormStartPosition.CenterParent };
+            if (loginZimbra.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            if (this.source_imap_client != null)
+            {
+                this.source_imap_client.Dispose();
+            }
+            this.MailBoxList = this.MailBoxList ?? new List<UserMailBox>();
+            foreach (UserMailBox oldMailBox in this.MailBoxList.FindAll(m => m.RootNode != null && m.RootNode.TreeView == this.treeView1))
+            {
+                oldMailBox.RootNode.Remove();
+                this.MailBoxList.Remove(oldMailBox);
+            }
+            this.source_imap_client = loginZimbra.imap_client;
+            UserMailBox mailBox = new UserMailBox { username = loginZimbra.username, RootNode = new TreeNode(loginZimbra.username), folderList = new List<UserMailBoxFolder>() };
+            foreach (ImapFolderInfo folder in this.source_imap_client.ListFolders())
+            {
+                int separator = folder.Name.LastIndexOf(folder.Separator);
+                UserMailBoxFolder parent = separator < 0 ? null : mailBox.folderList.Find(f => f.FolderPath == folder.Name.Substring(0, separator));
+                string imageKey = FolderImageKey(folder.DisplayName);
+                UserMailBoxFolder mailBoxFolder = new UserMailBoxFolder { FolderPath = folder.Name, FolderName = folder.DisplayName, ItemsCount = folder.TotalMessageCount, folder = folder };
+                mailBoxFolder.FolderNode = new TreeNode(folder.DisplayName + " (" + folder.TotalMessageCount + ")") { Tag = mailBoxFolder, ImageKey = imageKey, SelectedImageKey = imageKey };
+                (parent == null ? mailBox.RootNode : parent.FolderNode).Nodes.Add(mailBoxFolder.FolderNode);
+                mailBox.folderList.Add(mailBoxFolder);
+            }
+            this.MailBoxList.Add(mailBox);
+            this.treeView1.Nodes.Add(mailBox.RootNode);
+            mailBox.RootNode.Expand();
+        }
+
+        /// <summary>
+        /// Lists the messages of a folder of the online mailbox, one row each.
+        /// </summary>
+        private void ShowImapFolder(UserMailBoxFolder mailBoxFolder)
+        {
+            this.SelectedFolder = mailBoxFolder.FolderName;
+            try
+            {
+                this.source_imap_client.SelectFolder(mailBoxFolder.FolderPath);
+                this.tempMessageList = this.source_imap_client.ListMessages();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, "Could not read the folder:\n" + ex.Message, "Online Zimbra", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            this.currentFolderInfo = new OLMFolderInfo { MessageList = this.tempMessageList };
+            List<clsMessageHeader> rows = new List<clsMessageHeader>();
+            for (int i = 0; i < this.tempMessageList.Count; i++)
+            {
+                ImapMessageInfo message = this.tempMessageList[i];
+                rows.Add(new clsMessageHeader { no = i, szFrom = message.From, szSubject = message.Subject, szDate = message.Date.ToString() });
+            }
+            this.objectListView1.AddObjects(rows);
         }
 
         /// <summary>
