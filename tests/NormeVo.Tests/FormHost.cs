@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace NormeVo.Tests
 {
     /// <summary>
