@@ -7,12 +7,13 @@ using Xunit;
 namespace NormeVo.Tests
 {
     /// <summary>
-    /// The local Dovecot of tests/dovecot/start.sh (user test@example.org, password secret), started once
-    /// for the tests that speak IMAP and stopped at their end.
+    /// The local Dovecot of tests/dovecot/start.sh (users test@example.org, with seeded mail, and
+    /// gmail@example.org, empty; password secret), started once for the tests that speak IMAP and stopped at their end.
     /// </summary>
     public sealed class Dovecot : IDisposable
     {
         public const string User = "test@example.org";
+        public const string GmailUser = "gmail@example.org";
         public const string Password = "secret";
         public readonly int Port;
         private readonly string folder;

@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Starts a throw-away Dovecot IMAP server on 127.0.0.1 and a free port, for runs and tests:
-# plain-text sign-in without SSL, user test@example.org with password secret, mail (maildir) in a
-# fresh temp folder, INBOX and Archive seeded from seed/. Prints the port and the folder as
+# plain-text sign-in without SSL, users test@example.org (INBOX and Archive seeded from seed/) and
+# gmail@example.org (empty), both with password secret, mail (maildir) in a fresh temp folder.
+# Prints the port and the folder as
 #   DOVECOT_PORT=...  DOVECOT_DIR=...
 # (eval "$(tests/dovecot/start.sh)" sets them); stop it with: dovecot -c "$DOVECOT_DIR/dovecot.conf" stop
 set -euo pipefail
@@ -15,7 +16,7 @@ default_login_user = $(id -un)"
 if [ "$uid" = 0 ]; then uid="$(id -u nobody)"; gid="$(id -g nobody)"; users=""; fi
 mkdir "$dir/home"
 chown "$uid:$gid" "$dir/home"
-echo "test@example.org:{PLAIN}secret" > "$dir/passwd"
+printf 'test@example.org:{PLAIN}secret\ngmail@example.org:{PLAIN}secret\n' > "$dir/passwd"
 cat > "$dir/dovecot.conf" <<CONF
 base_dir = $dir/run
 state_dir = $dir/state
@@ -27,14 +28,14 @@ disable_plaintext_auth = no
 auth_failure_delay = 0
 auth_mechanisms = plain login
 $users
-mail_location = maildir:$dir/home/Maildir
+mail_location = maildir:~/Maildir
 passdb {
   driver = passwd-file
   args = $dir/passwd
 }
 userdb {
   driver = static
-  args = uid=$uid gid=$gid home=$dir/home
+  args = uid=$uid gid=$gid home=$dir/home/%u
 }
 service imap-login {
   inet_listener imap {
