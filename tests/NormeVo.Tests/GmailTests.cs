@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Aspose.Email.Clients.Imap;
+using SharpCompress.Archives;
+using SharpCompress.Archives.Tar;
+using SharpCompress.Common;
+using SharpCompress.Writers;
+using Xunit;
+
+namespace NormeVo.Tests
+{
+    /// <summary>
+    /// Job 10: the checked folders of an archive moved into a Gmail mailbox (the local Dovecot, set in the
+    /// test host's settings file as a user would set the program's).
+    /// </summary>
+    [Collection("Dovecot")]
+    public class GmailTests
+    {
+        private readonly Dovecot dovecot;
+
+        public GmailTests(Dovecot dovecot)
+        {
+            this.dovecot = dovecot;
+            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            foreach (KeyValuePair<string, string> setting in new Dictionary<string, string> { { "gmail_imap_server", "127.0.0.1" }, { "gmail_imap_port", dovecot.Port.ToString() }, { "gmail_imap_ssl", "false" } })
+            {
+                config.AppSettings.Settings.Remove(setting.Key);
+                config.AppSettings.Settings.Add(setting.Key, setting.Value);
+            }
+            config.Save();
+            ConfigurationManager.RefreshSection("appSettings");
+        }
+
+        /// <summary>
+        /// Opens the archive, checks the folders, moves them with the Gmail dialog; gives the dialog's status line.
+        /// </summary>
+        private string Move(string archive, params string[] folders)
+        {
+            using (FormHost host = new FormHost())
+            {
+                host.Call("OpenZimbraArchive", archive);
+                foreach (string folder in folders)
+                {
+                    host.Get<List<TreeNodeCls>>("FolderList").Single(f => f.FullPath == folder).TreeNode.Checked = true;
+                }
+                Form gmail = null;
+                host.OnDialog = dialog =>
+                {
+                    if (!(dialog is GMailMigration) || Application.OpenForms[Application.OpenForms.Count - 1] != dialog)
+                    {
+                        return !(dialog is GMailMigration);
+                    }
+                    Button start = dialog.Controls.OfType<Button>().Single();
+                    if (gmail != null)
+                    {
+                        return start.Enabled;
+                    }
+                    gmail = dialog;
+                    TextBox[] boxes = dialog.Controls.OfType<TextBox>().ToArray();
+                    boxes[0].Text = Dovecot.GmailUser;
+                    boxes[1].Text = Dovecot.Password;
+                    dialog.BeginInvoke((MethodInvoker)start.PerformClick);
+                    return false;
+                };
+                host.Call("toolStripButtonBuyNow_Click", null, null);
+                return gmail.Controls.OfType<Label>().Last().Text;
+            }
+        }
+
+        private string[] Subjects(string folder)
+        {
+            using (ImapClient client = new ImapClient("127.0.0.1", dovecot.Port, Dovecot.GmailUser, Dovecot.Password, false))
+            {
+                client.SelectFolder(folder);
+                return client.ListMessages().Select(m => m.Subject).OrderBy(s => s).ToArray();
+            }
+        }
+
+        [Fact]
+        public void MovingInboxAndContactsLeavesTheirItemsInTheMailbox()
+        {
+            string status = Move(TestData.CreateZimbraArchive(), "Inbox", "Contacts");
+            Assert.StartsWith("4 items moved", status);
+            Assert.Equal(new[] { "Monthly report", "Welcome aboard" }, Subjects("mailbox.Inbox"));
+            Assert.Equal(new[] { "Project plan" }, Subjects("mailbox.Inbox.Projects"));
+            using (ImapClient client = new ImapClient("127.0.0.1", dovecot.Port, Dovecot.GmailUser, Dovecot.Password, false))
+            {
+                client.SelectFolder("mailbox.Contacts");
+                Assert.Contains("Company: Acme", client.FetchMessage(1).Body);
+            }
+        }
+
+        [Fact]
+        public void TheDemoMovesTheFirst25ItemsOfAFolderOf30()
+        {
+            string source = TestData.NewFolder();
+            Directory.CreateDirectory(Path.Combine(source, "Bulk"));
+            string archive = Path.Combine(TestData.NewFolder(), "bulk.tgz");
+            using (TarArchive tar = TarArchive.Create())
+            {
+                for (int i = 1; i <= 30; i++)
+                {
+                    string file = Path.Combine(source, "Bulk", i + "-Item.eml");
+                    File.WriteAllText(file, "From: a@example.org\r\nSubject: Item " + i + "\r\n\r\nItem " + i + "\r\n");
+                    tar.AddEntry("Bulk/" + i + "-Item.eml", file);
+                }
+                tar.SaveTo(archive, new WriterOptions(CompressionType.GZip));
+            }
+            string status = Move(archive, "Bulk");
+            Assert.Equal(25, Subjects("bulk.Bulk").Length);
+            Assert.StartsWith("25 items moved", status);
+            Assert.Contains("demo version moves only the first 25 items", status);
+        }
+    }
+}
