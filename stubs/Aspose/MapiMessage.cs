@@ -291,13 +291,13 @@ namespace Aspose.Email.Mapi
             MimeMessage message = new MimeMessage();
             if (!String.IsNullOrEmpty(SenderName) || !String.IsNullOrEmpty(SenderEmailAddress))
             {
-                message.From.Add(new MimeKit.MailboxAddress(SenderName ?? "", SenderEmailAddress ?? ""));
+                message.From.Add(ToMailbox(SenderName, SenderEmailAddress));
             }
             foreach (MapiRecipient recipient in Recipients)
             {
                 InternetAddressList list = recipient.RecipientType == MapiRecipientType.MAPI_CC ? message.Cc
                     : recipient.RecipientType == MapiRecipientType.MAPI_BCC ? message.Bcc : message.To;
-                list.Add(new MimeKit.MailboxAddress(recipient.DisplayName ?? "", recipient.EmailAddress ?? ""));
+                list.Add(ToMailbox(recipient.DisplayName, recipient.EmailAddress));
             }
             message.Subject = Subject ?? "";
             if (DeliveryTime.Year > 1601)
@@ -318,6 +318,21 @@ namespace Aspose.Email.Mapi
             }
             message.Body = builder.ToMessageBody();
             return message;
+        }
+
+        /// <summary>
+        /// A MIME mailbox; an address that is not one (e.g. an attendee's name) is kept as the name.
+        /// </summary>
+        private static MimeKit.MailboxAddress ToMailbox(string name, string address)
+        {
+            try
+            {
+                return new MimeKit.MailboxAddress(name ?? "", address ?? "");
+            }
+            catch (ParseException)
+            {
+                return new MimeKit.MailboxAddress(String.IsNullOrEmpty(name) ? address : name, "");
+            }
         }
 
         private static void AddRecipients(MapiMessage message, MailAddressCollection addresses, MapiRecipientType type)
