@@ -80,16 +80,18 @@ namespace NormeVo.Tests
         }
 
         [Fact]
-        public void MovingInboxAndContactsLeavesTheirItemsInTheMailbox()
+        public void MovingMailContactsAndCalendarLeavesTheirItemsInTheMailbox()
         {
-            string status = Move(TestData.CreateZimbraArchive(), "Inbox", "Contacts");
-            Assert.StartsWith("4 items moved", status);
+            string status = Move(TestData.CreateZimbraArchive(), "Inbox", "Contacts", "Calendar");
+            Assert.StartsWith("5 items moved", status);
             Assert.Equal(new[] { "Monthly report", "Welcome aboard" }, Subjects("mailbox.Inbox"));
             Assert.Equal(new[] { "Project plan" }, Subjects("mailbox.Inbox.Projects"));
             using (ImapClient client = new ImapClient("127.0.0.1", dovecot.Port, Dovecot.GmailUser, Dovecot.Password, false))
             {
                 client.SelectFolder("mailbox.Contacts");
                 Assert.Contains("Company: Acme", client.FetchMessage(1).Body);
+                client.SelectFolder("mailbox.Calendar");
+                Assert.Contains("Location: Room 4.12", client.FetchMessage(1).Body);
             }
         }
 
