@@ -756,6 +756,16 @@ namespace NormeVo
 
         private void toolStripButtonExchange_Click(object sender, EventArgs e)
         {
+            if (this.treeView1.Nodes.Count == 0)
+            {
+                return;
+            }
+            this.ConnectToExchangeServer();
+            if (!this.connecting_thread)
+            {
+                return;
+            }
+            this.toolStripButton1_Click(sender, e);
         }
 
         private void toolStripButton1_Click(object sender, EventArgs e)

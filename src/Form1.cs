@@ -19,7 +19,7 @@ namespace NormeVo
         private OLMFileReader CurrentSource;
         private string defaultusername;
         private string DestinationStoreName;
-        private object exchange_client;
+        private Aspose.Email.Clients.Exchange.WebService.IEWSClient exchange_client;
         private string FileType = "tgz";
         private string folderClass;
         private List<TreeNodeCls> FolderList = new List<TreeNodeCls>();
