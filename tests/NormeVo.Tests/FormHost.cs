@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 
+// Windows Forms under Mono takes one UI thread at a time: test classes that show forms run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace NormeVo.Tests
 {
     /// <summary>
