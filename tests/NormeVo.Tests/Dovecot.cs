@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -8,7 +9,8 @@ namespace NormeVo.Tests
 {
     /// <summary>
     /// The local Dovecot of tests/dovecot/start.sh (users test@example.org, with seeded mail, and
-    /// gmail@example.org, empty; password secret), started once for the tests that speak IMAP and stopped at their end.
+    /// gmail@example.org, empty; password secret), started once for the tests that speak IMAP and stopped at their end,
+    /// on the port that the tests' settings give the Gmail server.
     /// </summary>
     public sealed class Dovecot : IDisposable
     {
@@ -21,6 +23,7 @@ namespace NormeVo.Tests
         public Dovecot()
         {
             string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "dovecot", "start.sh");
+            Environment.SetEnvironmentVariable("DOVECOT_PORT", ConfigurationManager.AppSettings["gmail_imap_port"]);
             string[] lines = Run("bash", "\"" + Path.GetFullPath(script) + "\"").Split('\n');
             Port = int.Parse(lines.Single(l => l.StartsWith("DOVECOT_PORT=")).Substring(13));
             folder = lines.Single(l => l.StartsWith("DOVECOT_DIR=")).Substring(12).Trim();

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -13,8 +12,8 @@ using Xunit;
 namespace NormeVo.Tests
 {
     /// <summary>
-    /// Job 10: the checked folders of an archive moved into a Gmail mailbox (the local Dovecot, set in the
-    /// test host's settings file as a user would set the program's).
+    /// Job 10: the checked folders of an archive moved into a Gmail mailbox (the local Dovecot, which the
+    /// tests' settings file names as the Gmail server).
     /// </summary>
     [Collection("Dovecot")]
     public class GmailTests
@@ -24,14 +23,6 @@ namespace NormeVo.Tests
         public GmailTests(Dovecot dovecot)
         {
             this.dovecot = dovecot;
-            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            foreach (KeyValuePair<string, string> setting in new Dictionary<string, string> { { "gmail_imap_server", "127.0.0.1" }, { "gmail_imap_port", dovecot.Port.ToString() }, { "gmail_imap_ssl", "false" } })
-            {
-                config.AppSettings.Settings.Remove(setting.Key);
-                config.AppSettings.Settings.Add(setting.Key, setting.Value);
-            }
-            config.Save();
-            ConfigurationManager.RefreshSection("appSettings");
         }
 
         /// <summary>

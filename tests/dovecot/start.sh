@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Starts a throw-away Dovecot IMAP server on 127.0.0.1 and a free port, for runs and tests:
+# Starts a throw-away Dovecot IMAP server on 127.0.0.1 and the port $DOVECOT_PORT (else a free one),
+# for runs and tests:
 # plain-text sign-in without SSL, users test@example.org (INBOX and Archive seeded from seed/) and
 # gmail@example.org (empty), both with password secret, mail (maildir) in a fresh temp folder.
 # Prints the port and the folder as
@@ -9,7 +10,7 @@ set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 dir="$(mktemp -d /tmp/normevo-dovecot.XXXXXX)"
 chmod 755 "$dir"
-port="$(python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')"
+port="${DOVECOT_PORT:-$(python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')}"
 # as root, Dovecot's own users run the sign-in and nobody owns the mail (Dovecot refuses root for both)
 uid="$(id -u)"; gid="$(id -g)"; users="default_internal_user = $(id -un)
 default_login_user = $(id -un)"
