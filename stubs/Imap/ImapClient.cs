@@ -23,7 +23,6 @@ namespace Aspose.Email.Clients.Imap
         public ImapClient(string host, int port, string username, string password, bool useSsl)
         {
             client.Timeout = 30000;
-            client.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
             client.Connect(host, port, useSsl ? SecureSocketOptions.SslOnConnect : SecureSocketOptions.StartTlsWhenAvailable);
             client.Authenticate(username, password);
         }
