@@ -12,6 +12,7 @@ namespace NormeVo
     {
         private readonly TextBox textBoxKey = new TextBox();
         private readonly Button buttonRegister = new Button();
+        private readonly Button buttonClose = new Button();
 
         /// <summary>
         /// The licence the key is registered on.
@@ -27,10 +28,14 @@ namespace NormeVo
             textBoxKey.Location = new Point(12, 35);
             textBoxKey.Size = new Size(300, 20);
             buttonRegister.Text = "Register";
-            buttonRegister.Location = new Point(237, 65);
+            buttonRegister.Location = new Point(156, 65);
             buttonRegister.Click += new EventHandler(buttonRegister_Click);
-            Controls.AddRange(new Control[] { label, textBoxKey, buttonRegister });
+            buttonClose.Text = "Close";
+            buttonClose.Location = new Point(237, 65);
+            buttonClose.DialogResult = DialogResult.Cancel;
+            Controls.AddRange(new Control[] { label, textBoxKey, buttonRegister, buttonClose });
             AcceptButton = buttonRegister;
+            CancelButton = buttonClose;
             ClientSize = new Size(324, 100);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;

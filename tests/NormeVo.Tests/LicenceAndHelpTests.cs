@@ -31,7 +31,7 @@ namespace NormeVo.Tests
                 {
                     clicked = true;
                     form.Controls.OfType<TextBox>().Single().Text = key;
-                    form.BeginInvoke(new Action(form.Controls.OfType<Button>().Single().PerformClick));
+                    form.BeginInvoke(new Action(form.AcceptButton.PerformClick));
                 }
                 return false;
             };
