@@ -16,6 +16,7 @@ namespace NormeVo
         private readonly TextBox textBoxUserName = new TextBox();
         private readonly TextBox textBoxPassword = new TextBox { UseSystemPasswordChar = true };
         private readonly Button buttonSignIn = new Button { Text = "Sign in" };
+        private readonly Button buttonCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
 
         /// <summary>
         /// The signed-in IMAP session, once the sign-in has succeeded.
@@ -46,10 +47,13 @@ namespace NormeVo
                 fields[i].Width = 225;
                 Controls.Add(fields[i]);
             }
-            buttonSignIn.Location = new Point(250, 175);
+            buttonSignIn.Location = new Point(169, 175);
             buttonSignIn.Click += buttonSignIn_Click;
+            buttonCancel.Location = new Point(250, 175);
             Controls.Add(buttonSignIn);
+            Controls.Add(buttonCancel);
             AcceptButton = buttonSignIn;
+            CancelButton = buttonCancel;
         }
 
         private void buttonSignIn_Click(object sender, EventArgs e)

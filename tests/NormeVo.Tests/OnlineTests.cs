@@ -46,7 +46,7 @@ namespace NormeVo.Tests
                 dialog.Controls.OfType<CheckBox>().Single().Checked = false;
                 boxes[2].Text = Dovecot.User;
                 boxes[3].Text = passwords[tries++];
-                Button signIn = dialog.Controls.OfType<Button>().Single();
+                Button signIn = (Button)dialog.AcceptButton;
                 dialog.BeginInvoke((MethodInvoker)signIn.PerformClick);
                 return false;
             };
