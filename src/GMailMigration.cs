@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Aspose.Email.Clients.Imap;
 using Aspose.Email.Mapi;
-using BrightIdeasSoftware;
 using Paravit;
 using SevenZip;
 

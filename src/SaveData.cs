@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using BrightIdeasSoftware;
 using Paravit;
 using SevenZip;
 
