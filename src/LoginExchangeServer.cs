@@ -18,7 +18,11 @@ namespace NormeVo
         public string username { get; set; }
         public bool connecting_thread { get; set; }
 
-        private readonly TextBox textBoxServer = new TextBox { Location = new Point(110, 12), Width = 260 };
+        /// <summary>
+        /// The service's address; the Office 365 dialog fills it from the settings.
+        /// </summary>
+        protected readonly TextBox textBoxServer = new TextBox { Location = new Point(110, 12), Width = 260 };
+        protected readonly Label labelServer = new Label { Text = "EWS address", Location = new Point(12, 15), AutoSize = true };
         private readonly TextBox textBoxUser = new TextBox { Location = new Point(110, 42), Width = 260 };
         private readonly TextBox textBoxPassword = new TextBox { Location = new Point(110, 72), Width = 260, UseSystemPasswordChar = true };
 
@@ -35,7 +39,7 @@ namespace NormeVo
             Button buttonSignIn = new Button { Text = "Sign In", Location = new Point(214, 110) };
             Button buttonCancel = new Button { Text = "Cancel", Location = new Point(295, 110), DialogResult = DialogResult.Cancel };
             buttonSignIn.Click += buttonSignIn_Click;
-            Controls.Add(new Label { Text = "EWS address", Location = new Point(12, 15), AutoSize = true });
+            Controls.Add(labelServer);
             Controls.Add(textBoxServer);
             Controls.Add(new Label { Text = "User name", Location = new Point(12, 45), AutoSize = true });
             Controls.Add(textBoxUser);
@@ -67,7 +71,15 @@ namespace NormeVo
             usertype = "User";
             MailBoxList = new List<UserMailBox> { new UserMailBox { username = username } };
             connecting_thread = true;
+            SignedIn();
             Close();
+        }
+
+        /// <summary>
+        /// Called once the sign-in has succeeded, before the dialog closes.
+        /// </summary>
+        protected virtual void SignedIn()
+        {
         }
     }
 }

@@ -1,75 +1,31 @@
-using System;
-using System.Collections.Generic;
 using System.Configuration;
-using System.Drawing;
-using System.Windows.Forms;
-using Aspose.Email.Clients.Exchange.WebService;
 
 namespace NormeVo
 {
     /// <summary>
-    /// Signs in to Office 365.
+    /// Signs in to Office 365: the Exchange sign-in, with the service's address taken from the settings.
     /// </summary>
-    public class LoginOffice365 : Form
+    public class LoginOffice365 : LoginExchangeServer
     {
-        public string SERVER { get; set; }
-        public IEWSClient exchange_client { get; set; }
-        public List<UserMailBox> MailBoxList { get; set; }
-        public string usertype { get; set; }
-        public string username { get; set; }
-        public bool connecting_thread { get; set; }
         public object access_paramiter { get; set; }
 
-        private readonly string serviceAddress = ConfigurationManager.AppSettings["office365_ews_url"];
-        private readonly TextBox textBoxUser = new TextBox { Location = new Point(110, 42), Width = 260 };
-        private readonly TextBox textBoxPassword = new TextBox { Location = new Point(110, 72), Width = 260, UseSystemPasswordChar = true };
-
         /// <summary>
-        /// Builds the dialog: the service's address, user name, password, Sign In and Cancel.
+        /// Builds the dialog: the service's address (read only), user name, password, Sign In and Cancel.
         /// </summary>
         public LoginOffice365()
         {
             Text = "Sign in to Office 365";
-            ClientSize = new Size(390, 150);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Button buttonSignIn = new Button { Text = "Sign In", Location = new Point(214, 110) };
-            Button buttonCancel = new Button { Text = "Cancel", Location = new Point(295, 110), DialogResult = DialogResult.Cancel };
-            buttonSignIn.Click += buttonSignIn_Click;
-            Controls.Add(new Label { Text = "Service: " + serviceAddress, Location = new Point(12, 15), AutoSize = true });
-            Controls.Add(new Label { Text = "User name", Location = new Point(12, 45), AutoSize = true });
-            Controls.Add(textBoxUser);
-            Controls.Add(new Label { Text = "Password", Location = new Point(12, 75), AutoSize = true });
-            Controls.Add(textBoxPassword);
-            Controls.Add(buttonSignIn);
-            Controls.Add(buttonCancel);
-            AcceptButton = buttonSignIn;
-            CancelButton = buttonCancel;
+            labelServer.Text = "Service";
+            textBoxServer.Text = ConfigurationManager.AppSettings["office365_ews_url"];
+            textBoxServer.ReadOnly = true;
         }
 
-        private void buttonSignIn_Click(object sender, EventArgs e)
+        /// <summary>
+        /// Keeps the service's address as the access parameter handed to the Office365 form.
+        /// </summary>
+        protected override void SignedIn()
         {
-            if (textBoxUser.Text.Trim() == "" || textBoxPassword.Text == "")
-            {
-                MessageBox.Show(this, "Please enter the user name and the password.", "Sign in", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
-            try
-            {
-                exchange_client = EWSClient.GetEWSClient(serviceAddress, textBoxUser.Text.Trim(), textBoxPassword.Text);
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(this, "Could not sign in:\n" + ex.Message, "Sign in failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
-            username = textBoxUser.Text.Trim();
-            usertype = "User";
-            MailBoxList = new List<UserMailBox> { new UserMailBox { username = username } };
-            access_paramiter = serviceAddress;
-            connecting_thread = true;
-            Close();
+            access_paramiter = textBoxServer.Text;
         }
     }
 }
