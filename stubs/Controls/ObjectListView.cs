@@ -74,7 +74,7 @@ namespace BrightIdeasSoftware
         public new bool VirtualMode { get; set; }
 
         /// <summary>
-        /// The model objects of the rows, in row order; setting it replaces all rows.
+        /// The model objects of the rows, in row order.
         /// </summary>
         public IEnumerable Objects
         {
@@ -86,10 +86,6 @@ namespace BrightIdeasSoftware
                     list.Add(item.Tag);
                 }
                 return list;
-            }
-            set
-            {
-                SetObjects(value);
             }
         }
 
@@ -121,31 +117,6 @@ namespace BrightIdeasSoftware
         }
 
         /// <summary>
-        /// Replaces all rows by one row per object (null clears the list).
-        /// </summary>
-        public void SetObjects(IEnumerable objects)
-        {
-            BeginUpdate();
-            try
-            {
-                Items.Clear();
-                if (objects != null)
-                {
-                    ArrayList list = new ArrayList();
-                    foreach (object model in objects)
-                    {
-                        list.Add(model);
-                    }
-                    AddObjects(list);
-                }
-            }
-            finally
-            {
-                EndUpdate();
-            }
-        }
-
-        /// <summary>
         /// Appends one row per object at the end of the list.
         /// </summary>
         public void AddObjects(ICollection objects)
@@ -167,15 +138,7 @@ namespace BrightIdeasSoftware
         /// </summary>
         public void ClearObjects()
         {
-            SetObjects(null);
-        }
-
-        /// <summary>
-        /// The model object of the row at index, or null when there is no such row.
-        /// </summary>
-        public object GetModelObject(int index)
-        {
-            return index >= 0 && index < Items.Count ? Items[index].Tag : null;
+            Items.Clear();
         }
 
         void ISupportInitialize.BeginInit()
