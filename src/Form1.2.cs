@@ -1004,6 +1004,7 @@ namespace NormeVo
             this.Progresspanel6.Visible = true;
             this.button1Stop.Visible = true;
             this.loadingCircle.Active = true;
+            this.treeView1.Capture = false;
             List<string> files = ZimbraItems.Extract(this.olmreader, itemFiles);
             for (int i = 0; i < itemFiles.Count && !this.stop_process; i++)
             {
