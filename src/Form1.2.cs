@@ -1055,6 +1055,7 @@ namespace NormeVo
             TreeNodeCls folder = this.FolderList.Find(f => f.TreeNode.ImageKey == imageKey);
             if (folder != null)
             {
+                this.outlookBar1.Capture = false;
                 this.treeView1.SelectedNode = folder.TreeNode;
             }
         }
