@@ -15,11 +15,6 @@ namespace NormeVo
     /// </summary>
     public class GMailMigration : Form
     {
-        /// <summary>
-        /// How many items of each folder the demo plan moves.
-        /// </summary>
-        public const int DemoItemsPerFolder = 25;
-
         private readonly TextBox textBoxEmail = new TextBox();
         private readonly TextBox textBoxPassword = new TextBox { UseSystemPasswordChar = true };
         private readonly Button buttonStart = new Button { Text = "Start" };
@@ -96,9 +91,9 @@ namespace NormeVo
                 foreach (TreeNodeCls folder in folders)
                 {
                     List<xFileInfo> items = ZimbraItems.FolderItems(sourceFileListData, folder.FullPath);
-                    if (Plan == LicensePlan.Demo && items.Count > DemoItemsPerFolder)
+                    if (Plan == LicensePlan.Demo && items.Count > Office365.DemoItemLimit)
                     {
-                        items = items.GetRange(0, DemoItemsPerFolder);
+                        items = items.GetRange(0, Office365.DemoItemLimit);
                     }
                     string destination = DestinationStoreName + "/" + folder.FullPath;
                     client.CreateFolder(destination);
@@ -127,7 +122,7 @@ namespace NormeVo
             labelStatus.Text = moved + " items moved to Gmail.";
             if (Plan == LicensePlan.Demo)
             {
-                labelStatus.Text += " The demo version moves only the first " + DemoItemsPerFolder + " items of each folder.";
+                labelStatus.Text += " The demo version moves only the first " + Office365.DemoItemLimit + " items of each folder.";
             }
             MessageBox.Show(this, labelStatus.Text, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
