@@ -3,10 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Aspose.Email.Clients.Imap;
-using SharpCompress.Archives;
-using SharpCompress.Archives.Tar;
-using SharpCompress.Common;
-using SharpCompress.Writers;
 using Xunit;
 
 namespace NormeVo.Tests
@@ -89,20 +85,7 @@ namespace NormeVo.Tests
         [Fact]
         public void TheDemoMovesTheFirst25ItemsOfAFolderOf30()
         {
-            string source = TestData.NewFolder();
-            Directory.CreateDirectory(Path.Combine(source, "Bulk"));
-            string archive = Path.Combine(TestData.NewFolder(), "bulk.tgz");
-            using (TarArchive tar = TarArchive.Create())
-            {
-                for (int i = 1; i <= 30; i++)
-                {
-                    string file = Path.Combine(source, "Bulk", i + "-Item.eml");
-                    File.WriteAllText(file, "From: a@example.org\r\nSubject: Item " + i + "\r\n\r\nItem " + i + "\r\n");
-                    tar.AddEntry("Bulk/" + i + "-Item.eml", file);
-                }
-                tar.SaveTo(archive, new WriterOptions(CompressionType.GZip));
-            }
-            string status = Move(archive, "Bulk");
+            string status = Move(TestData.CreateBulkArchive("bulk.tgz", "Bulk", 30), "Bulk");
             Assert.Equal(25, Subjects("bulk.Bulk").Length);
             Assert.StartsWith("25 items moved", status);
             Assert.Contains("demo version moves only the first 25 items", status);

@@ -5,10 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Mapi;
-using SharpCompress.Archives;
-using SharpCompress.Archives.Tar;
-using SharpCompress.Common;
-using SharpCompress.Writers;
 using Xunit;
 
 namespace NormeVo.Tests
@@ -58,22 +54,9 @@ namespace NormeVo.Tests
         [Fact]
         public void DemoPlanMovesFirst25ItemsOfAFolder()
         {
-            string source = Path.Combine(TestData.NewFolder(), "Inbox");
-            Directory.CreateDirectory(source);
-            string archive = Path.Combine(TestData.NewFolder(), "mailbox.tgz");
-            using (TarArchive tar = TarArchive.Create())
-            {
-                for (int i = 1; i <= 30; i++)
-                {
-                    string file = Path.Combine(source, i + "-Mail.eml");
-                    File.WriteAllText(file, "From: a@example.org\r\nSubject: Mail " + i + "\r\n\r\nBody\r\n");
-                    tar.AddEntry("Inbox/" + i + "-Mail.eml", file);
-                }
-                tar.SaveTo(archive, new WriterOptions(CompressionType.GZip));
-            }
             using (FormHost host = new FormHost())
             {
-                Office365 office = Move(host, "toolStripButton1_Click", archive, "Inbox", "secret");
+                Office365 office = Move(host, "toolStripButton1_Click", TestData.CreateBulkArchive("mailbox.tgz", "Inbox", 30), "Inbox", "secret");
                 Assert.Equal(25, Directory.GetFiles(Path.Combine(office.exchange_client.MailboxFolder, "mailbox", "Inbox")).Length);
                 Assert.Contains(office.Controls.OfType<Label>(), l => l.Text.Contains("first 25 items"));
             }

@@ -45,5 +45,26 @@ namespace NormeVo.Tests
             }
             return archivePath;
         }
+
+        /// <summary>
+        /// Writes an archive of one folder of small mails ("Item 1" ... "Item N") into a fresh folder
+        /// and returns its path.
+        /// </summary>
+        public static string CreateBulkArchive(string name, string folder, int count)
+        {
+            string source = NewFolder();
+            string archivePath = Path.Combine(NewFolder(), name);
+            using (TarArchive archive = TarArchive.Create())
+            {
+                for (int i = 1; i <= count; i++)
+                {
+                    string file = Path.Combine(source, i + "-Item.eml");
+                    File.WriteAllText(file, "From: a@example.org\r\nSubject: Item " + i + "\r\n\r\nItem " + i + "\r\n");
+                    archive.AddEntry(folder + "/" + i + "-Item.eml", file);
+                }
+                archive.SaveTo(archivePath, new WriterOptions(CompressionType.GZip));
+            }
+            return archivePath;
+        }
     }
 }
