@@ -74,23 +74,27 @@ namespace NormeVo
                     {
                         foreach (MapiAttachment mapiAttachment in mapiMessage.Attachments)
                         {
+                            string attachmentName = string.IsNullOrEmpty(mapiAttachment.FileName) ? mapiAttachment.DisplayName : mapiAttachment.FileName;
                             try
                             {
                                 string text6 = string.Concat(new string[]
                                     {
                                     Path.GetTempPath(),
-                                    Path.GetFileName(mapiAttachment.FileName)});
+                                    Path.GetFileName(attachmentName)});
                                 this.ByteArrayToFile(text6, mapiAttachment.BinaryData);
-                                this.listView1.Items.Add(mapiAttachment.FileName, this._iconListManager.AddFileIcon(text6));
+                                this.listView1.Items.Add(attachmentName, this._iconListManager.AddFileIcon(text6));
                             }
-                            catch { }
+                            catch
+                            {
+                                this.listView1.Items.Add(attachmentName);
+                            }
                         }
                     }
                     string text7 = Path.GetTempPath();
                     if (mapiMessage.BodyType == BodyContentType.Html)
                     {
                         text7 += "temp.html";
-                        File.WriteAllText(text7, mapiMessage.BodyHtml);
+                        File.WriteAllText(text7, MarkOfTheWeb + mapiMessage.BodyHtml);
                     }
                     else if (mapiMessage.BodyType == BodyContentType.PlainText)
                     {
@@ -100,7 +104,7 @@ namespace NormeVo
                     else
                     {
                         text7 += "temp.html";
-                        File.WriteAllText(text7, this.HTMLFromRtf(mapiMessage.BodyRtf));
+                        File.WriteAllText(text7, MarkOfTheWeb + this.HTMLFromRtf(mapiMessage.BodyRtf));
                     }
                     if (mapiMessage.MessageClass.ToLower().Contains("contact"))
                     {
@@ -434,7 +438,7 @@ namespace NormeVo
                         }
                         using (StreamWriter streamWriter = new StreamWriter(text9, false, Encoding.UTF8))
                         {
-                            streamWriter.Write(text8);
+                            streamWriter.Write(MarkOfTheWeb + text8);
                             streamWriter.Close();
                         }
                         string text11 = ""; string text10 = "<frameset cols=\"50%,*\">";
@@ -501,7 +505,7 @@ namespace NormeVo
                         }
                         using (StreamWriter streamWriter3 = new StreamWriter(text15, false, Encoding.UTF8))
                         {
-                            streamWriter3.Write(text12);
+                            streamWriter3.Write(MarkOfTheWeb + text12);
                             streamWriter3.Close();
                         }
                         string text17 = ""; string text16 = "<frameset cols=\"50%,*\">";
@@ -562,7 +566,7 @@ namespace NormeVo
                         }
                         using (StreamWriter streamWriter5 = new StreamWriter(text21, false, Encoding.UTF8))
                         {
-                            streamWriter5.Write(text18);
+                            streamWriter5.Write(MarkOfTheWeb + text18);
                             streamWriter5.Close();
                         }
                         string text23 = ""; string text22 = "<frameset cols=\"50%,*\">";
@@ -1105,6 +1109,12 @@ namespace NormeVo
         {
             Close();
         }
+
+        /// <summary>
+        /// Put at the top of each preview page that holds the item's own text, so that the browser opens
+        /// the page in the Internet zone, not with the rights of a file of this machine.
+        /// </summary>
+        private const string MarkOfTheWeb = "<!-- saved from url=(0014)about:internet -->\r\n";
 
         /// <summary>
         /// Writes an attachment's bytes to a file.

@@ -185,19 +185,20 @@ namespace NormeVo
                         {
                             foreach (MapiAttachment ma in mapiMessage.Attachments)
                             {
+                                string temp_file_name = ma.FileName;
+                                if (string.IsNullOrEmpty(temp_file_name))
+                                {
+                                    temp_file_name = ma.DisplayName;
+                                }
                                 try
                                 {
-                                    string temp_file_name = ma.FileName;
-                                    if (string.IsNullOrEmpty(temp_file_name))
-                                    {
-                                        temp_file_name = ma.DisplayName;
-                                    }
                                     string temp_path = Path.GetTempPath() + Path.GetFileName(temp_file_name);
                                     ByteArrayToFile(temp_path, ma.BinaryData);
                                     listView1.Items.Add(temp_file_name, _iconListManager.AddFileIcon(temp_path));
                                 }
                                 catch
                                 {
+                                    listView1.Items.Add(temp_file_name);
                                 }
                             }
                         }
@@ -207,7 +208,7 @@ namespace NormeVo
                         if (mapiMessage.BodyType == BodyContentType.Html)
                         {
                             file_path = file_path + "temp.html";
-                            File.WriteAllText(file_path, mapiMessage.BodyHtml);
+                            File.WriteAllText(file_path, MarkOfTheWeb + mapiMessage.BodyHtml);
                         }
                         else if (mapiMessage.BodyType == BodyContentType.PlainText)
                         {
@@ -216,8 +217,8 @@ namespace NormeVo
                         }
                         else
                         {
-                            file_path = file_path + "temp.txt";
-                            File.WriteAllText(file_path, HTMLFromRtf(mapiMessage.BodyRtf));
+                            file_path = file_path + "temp.html";
+                            File.WriteAllText(file_path, MarkOfTheWeb + HTMLFromRtf(mapiMessage.BodyRtf));
                         }
 
                         if (mapiMessage.MessageClass.ToLower().Contains("contact"))
@@ -538,7 +539,7 @@ namespace NormeVo
                             }
                             using (StreamWriter sw = new StreamWriter(temp_file_path, false, System.Text.Encoding.UTF8))
                             {
-                                sw.Write(contact_str);
+                                sw.Write(MarkOfTheWeb + contact_str);
                                 sw.Close();
                             }
                             string main_file_path = "";
@@ -611,7 +612,7 @@ namespace NormeVo
                             }
                             using (StreamWriter sw = new StreamWriter(temp_file_path, false, System.Text.Encoding.UTF8))
                             {
-                                sw.Write(appointment_str);
+                                sw.Write(MarkOfTheWeb + appointment_str);
                                 sw.Close();
                             }
                             string main_file_path = "";
@@ -676,7 +677,7 @@ namespace NormeVo
                             }
                             using (StreamWriter sw = new StreamWriter(temp_file_path, false, System.Text.Encoding.UTF8))
                             {
-                                sw.Write(task_str);
+                                sw.Write(MarkOfTheWeb + task_str);
                                 sw.Close();
                             }
                             string main_file_path = "";
@@ -713,7 +714,10 @@ namespace NormeVo
                         }
                     }
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(this, "Could not show the message:\n" + ex.Message, "Online Zimbra", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
         }
     }

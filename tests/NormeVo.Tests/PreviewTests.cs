@@ -32,7 +32,10 @@ namespace NormeVo.Tests
                 Assert.Equal("Bob Stone<bob@example.org>,", host.Get<Label>("textBoxszTo").Text);
                 Assert.Equal("Carol White<carol@example.org>,", host.Get<Label>("textBoxszCc").Text);
                 Assert.Equal("notes.txt", host.Get<ListView>("listView1").Items.Cast<ListViewItem>().Single().Text);
-                Assert.Contains("Glad to have you with us.", File.ReadAllText(Path.Combine(Path.GetTempPath(), "temp.html")));
+                string body = File.ReadAllText(Path.Combine(Path.GetTempPath(), "temp.html"));
+                Assert.Contains("Glad to have you with us.", body);
+                // the mail's own HTML opens in the Internet zone, not with the rights of a local file
+                Assert.StartsWith("<!-- saved from url=(0014)about:internet -->", body);
             }
         }
 
