@@ -405,7 +405,7 @@ namespace NormeVo
                 }
                 if (!String.IsNullOrEmpty(contactInfoData.OPFContactCopyChildren))
                 {
-                    mapiContactObj.PersonalInfo.Children[0] = contactInfoData.OPFContactCopyChildren;
+                    mapiContactObj.PersonalInfo.Children = new string[] { contactInfoData.OPFContactCopyChildren };
                 }
                 if (!String.IsNullOrEmpty(contactInfoData.OPFContactCopyHomeFax))
                 {
@@ -477,7 +477,7 @@ namespace NormeVo
                 }
                 if (!String.IsNullOrEmpty(contactInfoData.OPFContactCopyTitle))
                 {
-                    mapiContactObj.ProfessionalInfo.Title = contactInfoData.OPFContactCopyTitle;
+                    mapiContactObj.NameInfo.DisplayNamePrefix = contactInfoData.OPFContactCopyTitle;
                 }
 
             }
@@ -605,7 +605,8 @@ namespace NormeVo
             }
             catch
             {
-
+                // leave no earlier message's file for the caller to load in its place
+                File.Delete(emlpath);
             }
             return emlpath;
 
@@ -2733,7 +2734,10 @@ namespace NormeVo
                                         mapiMessageBase.SenderName = sender;
                                         mapiMessageBase.SenderEmailAddress = sender;
                                         mapiMessageBase.DeliveryTime = messagedate;
-                                        mapiMessageBase.SetBodyContent(DescHtml, BodyContentType.Html);
+                                        if (!String.IsNullOrEmpty(DescHtml))
+                                        {
+                                            mapiMessageBase.SetBodyContent(DescHtml, BodyContentType.Html);
+                                        }
                                         File.Delete(filename);
                                     }
                                     else
@@ -2744,7 +2748,10 @@ namespace NormeVo
                                         mapiMessageBase.SenderName = sender;
                                         mapiMessageBase.SenderEmailAddress = sender;
                                         mapiMessageBase.DeliveryTime = messagedate;
-                                        mapiMessageBase.SetBodyContent(DescHtml, BodyContentType.Html);
+                                        if (!String.IsNullOrEmpty(DescHtml))
+                                        {
+                                            mapiMessageBase.SetBodyContent(DescHtml, BodyContentType.Html);
+                                        }
                                         File.Delete(filename);
                                     }
                                 }
@@ -2844,15 +2851,16 @@ namespace NormeVo
                 {
                     string tempFolder = PathCombine(tempPath, "MessagePrivew");
                     Directory.CreateDirectory(tempFolder);
-                    string tempFile = tempFolder + GetFormNumber() + Path.GetExtension(FileName);
+                    string tempFile = PathCombine(tempFolder, GetFormNumber() + Path.GetExtension(FileName));
                     tempName = tempFile;
                     if (!File.Exists(tempFile))
                     {
                         try
                         {
-                            FileStream tempStream = new FileStream(tempFile, System.IO.FileMode.Create);
-                            zipfile.ExtractFile(entry.FileName, tempStream);
-                            tempStream.Close();
+                            using (FileStream tempStream = new FileStream(tempFile, System.IO.FileMode.Create))
+                            {
+                                zipfile.ExtractFile(entry.FileName, tempStream);
+                            }
                         }
                         catch
                         {
@@ -2864,7 +2872,7 @@ namespace NormeVo
                         try
 
                         {
-                            if (Path.GetExtension(FileName.ToLower()) != ".eml.meta")
+                            if (!FileName.ToLower().EndsWith(".eml.meta"))
                             {
                                 if (Path.GetExtension(FileName.ToLower()) == ".eml" || Path.GetExtension(FileName.ToLower()) == ".appt")
                                 {
@@ -3464,7 +3472,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 2;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal1 = arrayString[keyValIndex].ToString();
                                         keyVal1 = keyVal1.Substring(0, keyVal1.Length - 1);
@@ -3478,7 +3486,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 2;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal1 = arrayString[keyValIndex].ToString();
                                         keyVal1 = keyVal1.Substring(0, keyVal1.Length - 1);
@@ -3492,7 +3500,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyArrayVal = arrayString[keyValIndex].ToString();
                                         RootNodeholder1.key = "desc";
@@ -3521,7 +3529,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyArrayVal = arrayString[keyValIndex].ToString();
                                         RootNodeholder1.key = "descH";
@@ -3550,7 +3558,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal1 = arrayString[keyValIndex].ToString();
                                         keyVal1 = keyVal1.Substring(0, keyVal1.Length - 1);
@@ -3564,7 +3572,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal1 = arrayString[keyValIndex].ToString();
                                         keyVal1 = keyVal1.Substring(0, keyVal1.Length - 1);
@@ -3577,7 +3585,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal1 = arrayString[keyValIndex].ToString();
                                         keyVal1 = keyVal1.Substring(0, keyVal1.Length - 1);
@@ -3590,7 +3598,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal1 = arrayString[keyValIndex].ToString();
                                         keyVal1 = keyVal1.Substring(0, keyVal1.Length - 1);
@@ -3603,7 +3611,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3616,7 +3624,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = Regex.Replace(keyVal, "[0-9]", "");
@@ -3629,7 +3637,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = Regex.Replace(keyVal, "[0-9]", "");
@@ -3642,7 +3650,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = Regex.Replace(keyVal, "[0-9]", "");
@@ -3655,7 +3663,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = Regex.Replace(keyVal, "[0-9]", "");
@@ -3668,7 +3676,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = Regex.Replace(keyVal, "[0-9]", "");
@@ -3682,7 +3690,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = Regex.Replace(keyVal, "[0-9]", "");
@@ -3695,7 +3703,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3708,7 +3716,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3721,7 +3729,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3734,7 +3742,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3747,7 +3755,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3760,7 +3768,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyArrayVal = arrayString[keyValIndex].ToString();
                                         RootNodeholder1.key = "notesHtml";
@@ -3786,7 +3794,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyArrayVal = arrayString[keyValIndex].ToString();
                                         RootNodeholder1.key = "notes";
@@ -3811,7 +3819,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3824,7 +3832,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3837,7 +3845,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3850,7 +3858,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3863,7 +3871,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3876,7 +3884,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3889,7 +3897,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3902,7 +3910,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3915,7 +3923,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3928,7 +3936,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -3942,7 +3950,7 @@ namespace NormeVo
                                 {
 
                                     int keyValIndex = numberIndex + 1;
-                                    if (keyValIndex <= arrayString.Count())
+                                    if (keyValIndex < arrayString.Count())
                                     {
                                         string keyVal = arrayString[keyValIndex].ToString();
                                         arrayString[keyValIndex] = keyVal;
@@ -4024,8 +4032,11 @@ namespace NormeVo
                         olmtxt = RemoveUnSignedChar(olmtxt);
                         tempText.Close();
                         File.WriteAllText(outfiltxt, olmtxt);
-                        XDocument doc = XDocument.Load(XmlReader.Create(outfiltxt));
-                        olmMessageResponse = ParseOLMFile(doc.Root);
+                        using (XmlReader stream = XmlReader.Create(outfiltxt))
+                        {
+                            XDocument doc = XDocument.Load(stream);
+                            olmMessageResponse = ParseOLMFile(doc.Root);
+                        }
                     }
                 }
                 catch (Exception)
@@ -4053,10 +4064,11 @@ namespace NormeVo
                 olmtxt = RemoveUnSignedChar(olmtxt);
                 tempText.Close();
                 File.WriteAllText(outfiltxt, olmtxt);
-                XmlReader stream = XmlReader.Create(outfiltxt);
-                XDocument doc = XDocument.Load(stream);
-                olmMessageResponse = ParseOLMFile(doc.Root);
-                stream.Close();
+                using (XmlReader stream = XmlReader.Create(outfiltxt))
+                {
+                    XDocument doc = XDocument.Load(stream);
+                    olmMessageResponse = ParseOLMFile(doc.Root);
+                }
             }
             catch (Exception)
             {

@@ -12,7 +12,7 @@ namespace NormeVo
     {
         /// <summary>
         /// The items of one archive folder (not of its sub-folders), one file each: its .eml for a
-        /// mail, else its .meta for a contact, appointment or task.
+        /// mail (never the mail's own .eml.meta), else its .meta for a contact, appointment or task.
         /// </summary>
         /// <param name="files">the archive's files</param>
         /// <param name="folderPath">the folder's path in the archive, parts separated by '/'</param>
@@ -24,7 +24,8 @@ namespace NormeVo
             {
                 string extension = Path.GetExtension(file.FilePath).ToLower();
                 int slash = file.FilePath.LastIndexOf('/');
-                if ((slash < 0 ? "" : file.FilePath.Substring(0, slash)) != folderPath || (extension != ".eml" && extension != ".meta"))
+                if ((slash < 0 ? "" : file.FilePath.Substring(0, slash)) != folderPath || (extension != ".eml" && extension != ".meta")
+                    || file.FilePath.ToLower().EndsWith(".eml.meta"))
                 {
                     continue;
                 }

@@ -106,9 +106,10 @@ namespace Aspose.Email.Mapi
                 c.AddProperty(MK.PropertyTags.PR_DISPLAY_NAME_W, n.DisplayName, MK.Enums.PropertyFlags.PROPATTR_READABLE | MK.Enums.PropertyFlags.PROPATTR_WRITABLE);
             }
             WriteBody(c);
-            // MsgKit has no setter for these; PidTagHomeAddressStateOrProvince and the three post office boxes
+            // MsgKit has no setter for these; PidTagDisplayNamePrefix, PidTagHomeAddressStateOrProvince and the three post office boxes
             Dictionary<ushort, string> extra = new Dictionary<ushort, string>
             {
+                { 0x3A45, n.DisplayNamePrefix },
                 { 0x3A5C, a.HomeAddress.StateOrProvince }, { 0x3A5E, a.HomeAddress.PostOfficeBox },
                 { 0x3A64, a.OtherAddress.PostOfficeBox }, { 0x3A2B, a.WorkAddress.PostOfficeBox }
             };
@@ -131,6 +132,7 @@ namespace Aspose.Email.Mapi
             n.Surname = c.SurName;
             n.Initials = c.Initials;
             n.Nickname = MsgFile.Text(msg, "3A4F");
+            n.DisplayNamePrefix = c.Prefix;
             MapiContactProfessionalPropertySet p = contact.ProfessionalInfo;
             p.CompanyName = c.Company;
             p.DepartmentName = c.Department;
@@ -219,6 +221,8 @@ namespace Aspose.Email.Mapi
         public string Initials { get; set; }
         /// <summary>Nickname.</summary>
         public string Nickname { get; set; }
+        /// <summary>Title before the name (Mr., Dr.).</summary>
+        public string DisplayNamePrefix { get; set; }
     }
 
     /// <summary>
@@ -253,8 +257,8 @@ namespace Aspose.Email.Mapi
         public string PersonalHomePage { get; set; }
         /// <summary>Spouse's name.</summary>
         public string SpouseName { get; set; }
-        /// <summary>Children's names; never empty, so that Children[0] can be set.</summary>
-        public string[] Children { get; set; } = new string[1];
+        /// <summary>Children's names.</summary>
+        public string[] Children { get; set; }
     }
 
     /// <summary>

@@ -80,6 +80,11 @@ namespace NormeVo.Tests
             Assert.Equal(Utc(1, 22, 8), task.StartDate);
             Assert.Equal(Utc(1, 30, 17), task.DueDate);
             Assert.Equal("Before deadline.", task.Body);
+
+            // a description that holds a key's name as its last words ("company") is read all the same
+            string companyTask = reader.tempPath + "263-Report.meta";
+            File.WriteAllText(companyTask, "{\"id\":263,\"type\":15,\"subject\":\"Report\",\"date\":1705831200,\"metadata\":\"d4:desc23:Send it to the company.\"}");
+            Assert.Equal("Send it to the company.", ((MapiTask)reader.LoadZimbraMessage(companyTask).ToMapiMessageItem()).Body);
         }
 
         [Fact]
@@ -103,7 +108,18 @@ namespace NormeVo.Tests
                 Assert.Equal("The report is ready.", mail.Body.Trim());
                 Assert.Equal("IPM.Task", taskMessage.MessageClass);
                 Assert.Equal("Before deadline.", ((MapiTask)taskMessage.ToMapiMessageItem()).Body);
+
+                // a mail's own .eml.meta is no item: it is not read as a task
+                ArchiveFileInfo mailMetaEntry = archive.ArchiveFileData.Single(e => e.FileName == "Inbox/258-Report.eml.meta");
+                string mailMetaTemp;
+                Assert.NotEqual("IPM.Task", reader.ExtractZimbraMessage(mailMetaEntry, mailMetaEntry.FileName, out mailMetaTemp).MessageClass);
             }
+
+            // an appointment with a plain description and no HTML one keeps its description
+            string appointmentTemp;
+            MapiMessage appointmentMessage = reader.ExtractZimbraMessage(Zimbra("Calendar/261-Quarterly review.meta"), out appointmentTemp);
+            Assert.Equal(BodyContentType.PlainText, appointmentMessage.BodyType);
+            Assert.Equal("Review of the quarter.", appointmentMessage.Body);
         }
 
         /// <summary>
@@ -160,6 +176,7 @@ namespace NormeVo.Tests
             Assert.Equal("+1 555 0100", contact.Telephones.MobileTelephoneNumber);
             Assert.Equal(new DateTime(1990, 4, 12), contact.Events.Birthday);
             Assert.Equal("hana@example.org", contact.ElectronicAddresses.Email1.EmailAddress);
+            Assert.Equal(new[] { "Kai" }, contact.PersonalInfo.Children);
 
             OLMMessageInfo appointmentInfo = ExtractOlm(reader, "appointment.xml");
             Assert.Equal("appointment", appointmentInfo.messagetype);
