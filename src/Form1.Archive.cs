@@ -35,41 +35,39 @@ namespace NormeVo
                 this.listView1.Items.Clear();
                 if (mapiMessage != null)
                 {
-                    string text = "";
-                    string text2 = "";
-                    string text3 = "";
-                    string text4 = "";
-                    string text5 = "";
-                    text5 = mapiMessage.SenderName;
-                    if (!(mapiMessage.SenderEmailAddress == "") && mapiMessage.SenderEmailAddress != null)
+                    string szTo = "";
+                    string szCc = "";
+                    string szBcc = "";
+                    string szFrom = mapiMessage.SenderName;
+                    if (mapiMessage.SenderEmailAddress != "" && mapiMessage.SenderEmailAddress != null)
                     {
-                        text5 = text5 + "<" + mapiMessage.SenderEmailAddress + ">";
+                        szFrom = szFrom + "<" + mapiMessage.SenderEmailAddress + ">";
                     }
-                    text4 = mapiMessage.Subject;
+                    string szSubject = mapiMessage.Subject;
                     try
                     {
                         foreach (MapiRecipient mapiRecipient in mapiMessage.Recipients)
                         {
                             if (mapiRecipient.RecipientType == MapiRecipientType.MAPI_TO)
                             {
-                                text = text + mapiRecipient.DisplayName + "<" + mapiRecipient.EmailAddress + ">,";
+                                szTo = szTo + mapiRecipient.DisplayName + "<" + mapiRecipient.EmailAddress + ">,";
                             }
                             if (mapiRecipient.RecipientType == MapiRecipientType.MAPI_CC)
                             {
-                                text2 = text2 + mapiRecipient.DisplayName + "<" + mapiRecipient.EmailAddress + ">,";
+                                szCc = szCc + mapiRecipient.DisplayName + "<" + mapiRecipient.EmailAddress + ">,";
                             }
                             if (mapiRecipient.RecipientType == MapiRecipientType.MAPI_BCC)
                             {
-                                text3 = text3 + mapiRecipient.DisplayName + "<" + mapiRecipient.EmailAddress + ">,";
+                                szBcc = szBcc + mapiRecipient.DisplayName + "<" + mapiRecipient.EmailAddress + ">,";
                             }
                         }
                     }
                     catch { }
-                    this.LFrom.Text = text5;
-                    this.LSubject.Text = text4;
+                    this.LFrom.Text = szFrom;
+                    this.LSubject.Text = szSubject;
                     this.LDate.Text = mapiMessage.DeliveryTime.ToString();
-                    this.textBoxszTo.Text = text;
-                    this.textBoxszCc.Text = text2;
+                    this.textBoxszTo.Text = szTo;
+                    this.textBoxszCc.Text = szCc;
                     if (mapiMessage.Attachments.Count > 0)
                     {
                         foreach (MapiAttachment mapiAttachment in mapiMessage.Attachments)
@@ -77,12 +75,9 @@ namespace NormeVo
                             string attachmentName = string.IsNullOrEmpty(mapiAttachment.FileName) ? mapiAttachment.DisplayName : mapiAttachment.FileName;
                             try
                             {
-                                string text6 = string.Concat(new string[]
-                                    {
-                                    Path.GetTempPath(),
-                                    Path.GetFileName(attachmentName)});
-                                this.ByteArrayToFile(text6, mapiAttachment.BinaryData);
-                                this.listView1.Items.Add(attachmentName, this._iconListManager.AddFileIcon(text6));
+                                string temp_path = Path.GetTempPath() + Path.GetFileName(attachmentName);
+                                this.ByteArrayToFile(temp_path, mapiAttachment.BinaryData);
+                                this.listView1.Items.Add(attachmentName, this._iconListManager.AddFileIcon(temp_path));
                             }
                             catch
                             {
@@ -90,404 +85,401 @@ namespace NormeVo
                             }
                         }
                     }
-                    string text7 = Path.GetTempPath();
+                    string file_path = Path.GetTempPath();
                     if (mapiMessage.BodyType == BodyContentType.Html)
                     {
-                        text7 += "temp.html";
-                        File.WriteAllText(text7, MarkOfTheWeb + mapiMessage.BodyHtml);
+                        file_path += "temp.html";
+                        File.WriteAllText(file_path, MarkOfTheWeb + mapiMessage.BodyHtml);
                     }
                     else if (mapiMessage.BodyType == BodyContentType.PlainText)
                     {
-                        text7 += "temp.txt";
-                        File.WriteAllText(text7, mapiMessage.Body);
+                        file_path += "temp.txt";
+                        File.WriteAllText(file_path, mapiMessage.Body);
                     }
                     else
                     {
-                        text7 += "temp.html";
-                        File.WriteAllText(text7, MarkOfTheWeb + this.HTMLFromRtf(mapiMessage.BodyRtf));
+                        file_path += "temp.html";
+                        File.WriteAllText(file_path, MarkOfTheWeb + this.HTMLFromRtf(mapiMessage.BodyRtf));
                     }
                     if (mapiMessage.MessageClass.ToLower().Contains("contact"))
                     {
-                        string text8 = "";
-                        new MapiContact();
+                        string contact_str = "";
                         MapiContact mapiContact = (MapiContact)mapiMessage.ToMapiMessageItem();
                         string displayName = mapiContact.NameInfo.DisplayName;
                         if (!string.IsNullOrEmpty(displayName))
                         {
-                            text8 = text8 + "<b>DisplayName : </b>" + displayName + "<br>";
+                            contact_str = contact_str + "<b>DisplayName : </b>" + displayName + "<br>";
                         }
                         string companyName = mapiContact.ProfessionalInfo.CompanyName;
                         if (!string.IsNullOrEmpty(companyName))
                         {
-                            text8 = text8 + "<b>CompanyName : </b>" + companyName + "<br>";
+                            contact_str = contact_str + "<b>CompanyName : </b>" + companyName + "<br>";
                         }
                         string departmentName = mapiContact.ProfessionalInfo.DepartmentName;
                         if (!string.IsNullOrEmpty(departmentName))
                         {
-                            text8 = text8 + "<b>DepartmentName : </b>" + departmentName + "<br>";
+                            contact_str = contact_str + "<b>DepartmentName : </b>" + departmentName + "<br>";
                         }
                         string managerName = mapiContact.ProfessionalInfo.ManagerName;
                         if (!string.IsNullOrEmpty(managerName))
                         {
-                            text8 = text8 + "<b>ManagerName : </b>" + managerName + "<br>";
+                            contact_str = contact_str + "<b>ManagerName : </b>" + managerName + "<br>";
                         }
                         string officeLocation = mapiContact.ProfessionalInfo.OfficeLocation;
                         if (!string.IsNullOrEmpty(officeLocation))
                         {
-                            text8 = text8 + "<b>OfficeLocation : </b>" + officeLocation + "<br>";
+                            contact_str = contact_str + "<b>OfficeLocation : </b>" + officeLocation + "<br>";
                         }
                         string profession = mapiContact.ProfessionalInfo.Profession;
                         if (!string.IsNullOrEmpty(profession))
                         {
-                            text8 = text8 + "<b>Profession : </b>" + profession + "<br>";
+                            contact_str = contact_str + "<b>Profession : </b>" + profession + "<br>";
                         }
                         string title = mapiContact.ProfessionalInfo.Title;
                         if (!string.IsNullOrEmpty(title))
                         {
-                            text8 = text8 + "<b>Title : </b>" + title + "<br>";
+                            contact_str = contact_str + "<b>Title : </b>" + title + "<br>";
                         }
                         string assistant = mapiContact.ProfessionalInfo.Assistant;
                         if (!string.IsNullOrEmpty(assistant))
                         {
-                            text8 = text8 + "<b>Assistant : </b>" + assistant + "<br>";
+                            contact_str = contact_str + "<b>Assistant : </b>" + assistant + "<br>";
                         }
                         string personalHomePage = mapiContact.PersonalInfo.PersonalHomePage;
                         if (!string.IsNullOrEmpty(personalHomePage))
                         {
-                            text8 = text8 + "<b>PersonalHomePage : </b>" + personalHomePage + "<br>";
+                            contact_str = contact_str + "<b>PersonalHomePage : </b>" + personalHomePage + "<br>";
                         }
                         string businessHomePage = mapiContact.PersonalInfo.BusinessHomePage;
                         if (!string.IsNullOrEmpty(businessHomePage))
                         {
-                            text8 = text8 + "<b>BusinessHomePage : </b>" + businessHomePage + "<br>";
+                            contact_str = contact_str + "<b>BusinessHomePage : </b>" + businessHomePage + "<br>";
                         }
                         string spouseName = mapiContact.PersonalInfo.SpouseName;
                         if (!string.IsNullOrEmpty(spouseName))
                         {
-                            text8 = text8 + "<b>SpouseName : </b>" + spouseName + "<br>";
+                            contact_str = contact_str + "<b>SpouseName : </b>" + spouseName + "<br>";
                         }
-                        string address = mapiContact.PhysicalAddresses.HomeAddress.Address;
-                        if (!string.IsNullOrEmpty(address))
+                        string homeAddress = mapiContact.PhysicalAddresses.HomeAddress.Address;
+                        if (!string.IsNullOrEmpty(homeAddress))
                         {
-                            text8 = text8 + "<b>HomeAddress_Address : </b>" + address + "<br>";
+                            contact_str = contact_str + "<b>HomeAddress_Address : </b>" + homeAddress + "<br>";
                         }
-                        string city = mapiContact.PhysicalAddresses.HomeAddress.City;
-                        if (!string.IsNullOrEmpty(city))
+                        string homeCity = mapiContact.PhysicalAddresses.HomeAddress.City;
+                        if (!string.IsNullOrEmpty(homeCity))
                         {
-                            text8 = text8 + "<b>HomeAddress_City : </b>" + city + "<br>";
+                            contact_str = contact_str + "<b>HomeAddress_City : </b>" + homeCity + "<br>";
                         }
-                        string country = mapiContact.PhysicalAddresses.HomeAddress.Country;
-                        if (!string.IsNullOrEmpty(country))
+                        string homeCountry = mapiContact.PhysicalAddresses.HomeAddress.Country;
+                        if (!string.IsNullOrEmpty(homeCountry))
                         {
-                            text8 = text8 + "<b>HomeAddress_Country : </b>" + country + "<br>";
+                            contact_str = contact_str + "<b>HomeAddress_Country : </b>" + homeCountry + "<br>";
                         }
-                        string countryCode = mapiContact.PhysicalAddresses.HomeAddress.CountryCode;
-                        if (!string.IsNullOrEmpty(countryCode))
+                        string homeCountryCode = mapiContact.PhysicalAddresses.HomeAddress.CountryCode;
+                        if (!string.IsNullOrEmpty(homeCountryCode))
                         {
-                            text8 = text8 + "<b>HomeAddress_CountryCode : </b>" + countryCode + "<br>";
+                            contact_str = contact_str + "<b>HomeAddress_CountryCode : </b>" + homeCountryCode + "<br>";
                         }
-                        string postalCode = mapiContact.PhysicalAddresses.HomeAddress.PostalCode;
-                        if (!string.IsNullOrEmpty(postalCode))
+                        string homePostalCode = mapiContact.PhysicalAddresses.HomeAddress.PostalCode;
+                        if (!string.IsNullOrEmpty(homePostalCode))
                         {
-                            text8 = text8 + "<b>HomeAddress_PostalCode : </b>" + postalCode + "<br>";
+                            contact_str = contact_str + "<b>HomeAddress_PostalCode : </b>" + homePostalCode + "<br>";
                         }
-                        string postOfficeBox = mapiContact.PhysicalAddresses.HomeAddress.PostOfficeBox;
-                        if (!string.IsNullOrEmpty(postOfficeBox))
+                        string homePostOfficeBox = mapiContact.PhysicalAddresses.HomeAddress.PostOfficeBox;
+                        if (!string.IsNullOrEmpty(homePostOfficeBox))
                         {
-                            text8 = text8 + "<b>HomeAddress_PostOfficeBox : </b>" + postOfficeBox + "<br>";
+                            contact_str = contact_str + "<b>HomeAddress_PostOfficeBox : </b>" + homePostOfficeBox + "<br>";
                         }
-                        string stateOrProvince = mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince;
-                        if (!string.IsNullOrEmpty(stateOrProvince))
+                        string homeStateOrProvince = mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince;
+                        if (!string.IsNullOrEmpty(homeStateOrProvince))
                         {
-                            text8 = text8 + "<b>HomeAddress_StateOrProvince : </b>" + stateOrProvince + "<br>";
+                            contact_str = contact_str + "<b>HomeAddress_StateOrProvince : </b>" + homeStateOrProvince + "<br>";
                         }
-                        string street = mapiContact.PhysicalAddresses.HomeAddress.Street;
-                        if (!string.IsNullOrEmpty(street))
+                        string homeStreet = mapiContact.PhysicalAddresses.HomeAddress.Street;
+                        if (!string.IsNullOrEmpty(homeStreet))
                         {
-                            text8 = text8 + "<b>HomeAddress_Street : </b>" + street + "<br>";
+                            contact_str = contact_str + "<b>HomeAddress_Street : </b>" + homeStreet + "<br>";
                         }
-                        string address2 = mapiContact.PhysicalAddresses.WorkAddress.Address;
-                        if (!string.IsNullOrEmpty(address2))
+                        string workAddress = mapiContact.PhysicalAddresses.WorkAddress.Address;
+                        if (!string.IsNullOrEmpty(workAddress))
                         {
-                            text8 = text8 + "<b>WorkAddress_Address : </b>" + address2 + "<br>";
+                            contact_str = contact_str + "<b>WorkAddress_Address : </b>" + workAddress + "<br>";
                         }
-                        string city2 = mapiContact.PhysicalAddresses.WorkAddress.City;
-                        if (!string.IsNullOrEmpty(city2))
+                        string workCity = mapiContact.PhysicalAddresses.WorkAddress.City;
+                        if (!string.IsNullOrEmpty(workCity))
                         {
-                            text8 = text8 + "<b>WorkAddress_City : </b>" + city2 + "<br>";
+                            contact_str = contact_str + "<b>WorkAddress_City : </b>" + workCity + "<br>";
                         }
-                        string country2 = mapiContact.PhysicalAddresses.WorkAddress.Country;
-                        if (!string.IsNullOrEmpty(country2))
+                        string workCountry = mapiContact.PhysicalAddresses.WorkAddress.Country;
+                        if (!string.IsNullOrEmpty(workCountry))
                         {
-                            text8 = text8 + "<b>WorkAddress_Country : </b>" + country2 + "<br>";
+                            contact_str = contact_str + "<b>WorkAddress_Country : </b>" + workCountry + "<br>";
                         }
-                        string countryCode2 = mapiContact.PhysicalAddresses.WorkAddress.CountryCode;
-                        if (!string.IsNullOrEmpty(countryCode2))
+                        string workCountryCode = mapiContact.PhysicalAddresses.WorkAddress.CountryCode;
+                        if (!string.IsNullOrEmpty(workCountryCode))
                         {
-                            text8 = text8 + "<b>WorkAddress_CountryCode : </b>" + countryCode2 + "<br>";
+                            contact_str = contact_str + "<b>WorkAddress_CountryCode : </b>" + workCountryCode + "<br>";
                         }
-                        string postalCode2 = mapiContact.PhysicalAddresses.WorkAddress.PostalCode;
-                        if (!string.IsNullOrEmpty(postalCode2))
+                        string workPostalCode = mapiContact.PhysicalAddresses.WorkAddress.PostalCode;
+                        if (!string.IsNullOrEmpty(workPostalCode))
                         {
-                            text8 = text8 + "<b>WorkAddress_PostalCode : </b>" + postalCode2 + "<br>";
+                            contact_str = contact_str + "<b>WorkAddress_PostalCode : </b>" + workPostalCode + "<br>";
                         }
-                        string postOfficeBox2 = mapiContact.PhysicalAddresses.WorkAddress.PostOfficeBox;
-                        if (!string.IsNullOrEmpty(postOfficeBox2))
+                        string workPostOfficeBox = mapiContact.PhysicalAddresses.WorkAddress.PostOfficeBox;
+                        if (!string.IsNullOrEmpty(workPostOfficeBox))
                         {
-                            text8 = text8 + "<b>WorkAddress_PostOfficeBox : </b>" + postOfficeBox2 + "<br>";
+                            contact_str = contact_str + "<b>WorkAddress_PostOfficeBox : </b>" + workPostOfficeBox + "<br>";
                         }
-                        string stateOrProvince2 = mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince;
-                        if (!string.IsNullOrEmpty(stateOrProvince2))
+                        string workStateOrProvince = mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince;
+                        if (!string.IsNullOrEmpty(workStateOrProvince))
                         {
-                            text8 = text8 + "<b>WorkAddress_StateOrProvince : </b>" + stateOrProvince2 + "<br>";
+                            contact_str = contact_str + "<b>WorkAddress_StateOrProvince : </b>" + workStateOrProvince + "<br>";
                         }
-                        string street2 = mapiContact.PhysicalAddresses.WorkAddress.Street;
-                        if (!string.IsNullOrEmpty(street2))
+                        string workStreet = mapiContact.PhysicalAddresses.WorkAddress.Street;
+                        if (!string.IsNullOrEmpty(workStreet))
                         {
-                            text8 = text8 + "<b>WorkAddress_Street : </b>" + street2 + "<br>";
+                            contact_str = contact_str + "<b>WorkAddress_Street : </b>" + workStreet + "<br>";
                         }
-                        string address3 = mapiContact.PhysicalAddresses.OtherAddress.Address;
-                        if (!string.IsNullOrEmpty(address3))
+                        string otherAddress = mapiContact.PhysicalAddresses.OtherAddress.Address;
+                        if (!string.IsNullOrEmpty(otherAddress))
                         {
-                            text8 = text8 + "<b>OtherAddress_Address : </b>" + address3 + "<br>";
+                            contact_str = contact_str + "<b>OtherAddress_Address : </b>" + otherAddress + "<br>";
                         }
-                        string city3 = mapiContact.PhysicalAddresses.OtherAddress.City;
-                        if (!string.IsNullOrEmpty(city3))
+                        string otherCity = mapiContact.PhysicalAddresses.OtherAddress.City;
+                        if (!string.IsNullOrEmpty(otherCity))
                         {
-                            text8 = text8 + "<b>OtherAddress_City : </b>" + city3 + "<br>";
+                            contact_str = contact_str + "<b>OtherAddress_City : </b>" + otherCity + "<br>";
                         }
-                        string country3 = mapiContact.PhysicalAddresses.OtherAddress.Country;
-                        if (!string.IsNullOrEmpty(country3))
+                        string otherCountry = mapiContact.PhysicalAddresses.OtherAddress.Country;
+                        if (!string.IsNullOrEmpty(otherCountry))
                         {
-                            text8 = text8 + "<b>OtherAddress_Country : </b>" + country3 + "<br>";
+                            contact_str = contact_str + "<b>OtherAddress_Country : </b>" + otherCountry + "<br>";
                         }
-                        string countryCode3 = mapiContact.PhysicalAddresses.OtherAddress.CountryCode;
-                        if (!string.IsNullOrEmpty(countryCode3))
+                        string otherCountryCode = mapiContact.PhysicalAddresses.OtherAddress.CountryCode;
+                        if (!string.IsNullOrEmpty(otherCountryCode))
                         {
-                            text8 = text8 + "<b>OtherAddress_CountryCode : </b>" + countryCode3 + "<br>";
+                            contact_str = contact_str + "<b>OtherAddress_CountryCode : </b>" + otherCountryCode + "<br>";
                         }
-                        string postalCode3 = mapiContact.PhysicalAddresses.OtherAddress.PostalCode;
-                        if (!string.IsNullOrEmpty(postalCode3))
+                        string otherPostalCode = mapiContact.PhysicalAddresses.OtherAddress.PostalCode;
+                        if (!string.IsNullOrEmpty(otherPostalCode))
                         {
-                            text8 = text8 + "<b>OtherAddress_PostalCode : </b>" + postalCode3 + "<br>";
+                            contact_str = contact_str + "<b>OtherAddress_PostalCode : </b>" + otherPostalCode + "<br>";
                         }
-                        string postOfficeBox3 = mapiContact.PhysicalAddresses.OtherAddress.PostOfficeBox;
-                        if (!string.IsNullOrEmpty(postOfficeBox3))
+                        string otherPostOfficeBox = mapiContact.PhysicalAddresses.OtherAddress.PostOfficeBox;
+                        if (!string.IsNullOrEmpty(otherPostOfficeBox))
                         {
-                            text8 = text8 + "<b>OtherAddress_PostOfficeBox : </b>" + postOfficeBox3 + "<br>";
+                            contact_str = contact_str + "<b>OtherAddress_PostOfficeBox : </b>" + otherPostOfficeBox + "<br>";
                         }
-                        string stateOrProvince3 = mapiContact.PhysicalAddresses.OtherAddress.StateOrProvince;
-                        if (!string.IsNullOrEmpty(stateOrProvince3))
+                        string otherStateOrProvince = mapiContact.PhysicalAddresses.OtherAddress.StateOrProvince;
+                        if (!string.IsNullOrEmpty(otherStateOrProvince))
                         {
-                            text8 = text8 + "<b>OtherAddress_StateOrProvince : </b>" + stateOrProvince3 + "<br>";
+                            contact_str = contact_str + "<b>OtherAddress_StateOrProvince : </b>" + otherStateOrProvince + "<br>";
                         }
-                        string street3 = mapiContact.PhysicalAddresses.OtherAddress.Street;
-                        if (!string.IsNullOrEmpty(street3))
+                        string otherStreet = mapiContact.PhysicalAddresses.OtherAddress.Street;
+                        if (!string.IsNullOrEmpty(otherStreet))
                         {
-                            text8 = text8 + "<b>OtherAddress_Street : </b>" + street3 + "<br>";
+                            contact_str = contact_str + "<b>OtherAddress_Street : </b>" + otherStreet + "<br>";
                         }
-                        string displayName2 = mapiContact.ElectronicAddresses.Email1.DisplayName;
-                        if (!string.IsNullOrEmpty(displayName2))
+                        string email1DisplayName = mapiContact.ElectronicAddresses.Email1.DisplayName;
+                        if (!string.IsNullOrEmpty(email1DisplayName))
                         {
-                            text8 = text8 + "<b>Email1_DisplayName : </b>" + displayName2 + "<br>";
+                            contact_str = contact_str + "<b>Email1_DisplayName : </b>" + email1DisplayName + "<br>";
                         }
-                        string emailAddress = mapiContact.ElectronicAddresses.Email1.EmailAddress;
-                        if (!string.IsNullOrEmpty(emailAddress))
+                        string email1Address = mapiContact.ElectronicAddresses.Email1.EmailAddress;
+                        if (!string.IsNullOrEmpty(email1Address))
                         {
-                            text8 = text8 + "<b>Email1_EmailAddress : </b>" + emailAddress + "<br>";
+                            contact_str = contact_str + "<b>Email1_EmailAddress : </b>" + email1Address + "<br>";
                         }
-                        string displayName3 = mapiContact.ElectronicAddresses.Email2.DisplayName;
-                        if (!string.IsNullOrEmpty(displayName3))
+                        string email2DisplayName = mapiContact.ElectronicAddresses.Email2.DisplayName;
+                        if (!string.IsNullOrEmpty(email2DisplayName))
                         {
-                            text8 = text8 + "<b>Email2_DisplayName : </b>" + displayName3 + "<br>";
+                            contact_str = contact_str + "<b>Email2_DisplayName : </b>" + email2DisplayName + "<br>";
                         }
-                        string emailAddress2 = mapiContact.ElectronicAddresses.Email2.EmailAddress;
-                        if (!string.IsNullOrEmpty(emailAddress2))
+                        string email2Address = mapiContact.ElectronicAddresses.Email2.EmailAddress;
+                        if (!string.IsNullOrEmpty(email2Address))
                         {
-                            text8 = text8 + "<b>Email2_EmailAddress : </b>" + emailAddress2 + "<br>";
+                            contact_str = contact_str + "<b>Email2_EmailAddress : </b>" + email2Address + "<br>";
                         }
-                        string displayName4 = mapiContact.ElectronicAddresses.Email3.DisplayName;
-                        if (!string.IsNullOrEmpty(displayName4))
+                        string email3DisplayName = mapiContact.ElectronicAddresses.Email3.DisplayName;
+                        if (!string.IsNullOrEmpty(email3DisplayName))
                         {
-                            text8 = text8 + "<b>Email3_DisplayName : </b>" + displayName4 + "<br>";
+                            contact_str = contact_str + "<b>Email3_DisplayName : </b>" + email3DisplayName + "<br>";
                         }
-                        string emailAddress3 = mapiContact.ElectronicAddresses.Email3.EmailAddress;
-                        if (!string.IsNullOrEmpty(emailAddress3))
+                        string email3Address = mapiContact.ElectronicAddresses.Email3.EmailAddress;
+                        if (!string.IsNullOrEmpty(email3Address))
                         {
-                            text8 = text8 + "<b>Email3_EmailAddress : </b>" + emailAddress3 + "<br>";
+                            contact_str = contact_str + "<b>Email3_EmailAddress : </b>" + email3Address + "<br>";
                         }
                         string assistantTelephoneNumber = mapiContact.Telephones.AssistantTelephoneNumber;
                         if (!string.IsNullOrEmpty(assistantTelephoneNumber))
                         {
-                            text8 = text8 + "<b>AssistantTelephoneNumber : </b>" + assistantTelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>AssistantTelephoneNumber : </b>" + assistantTelephoneNumber + "<br>";
                         }
                         string business2TelephoneNumber = mapiContact.Telephones.Business2TelephoneNumber;
                         if (!string.IsNullOrEmpty(business2TelephoneNumber))
                         {
-                            text8 = text8 + "<b>Business2TelephoneNumber : </b>" + business2TelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>Business2TelephoneNumber : </b>" + business2TelephoneNumber + "<br>";
                         }
                         string businessTelephoneNumber = mapiContact.Telephones.BusinessTelephoneNumber;
                         if (!string.IsNullOrEmpty(businessTelephoneNumber))
                         {
-                            text8 = text8 + "<b>BusinessTelephoneNumber : </b>" + businessTelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>BusinessTelephoneNumber : </b>" + businessTelephoneNumber + "<br>";
                         }
                         string callbackTelephoneNumber = mapiContact.Telephones.CallbackTelephoneNumber;
                         if (!string.IsNullOrEmpty(callbackTelephoneNumber))
                         {
-                            text8 = text8 + "<b>CallbackTelephoneNumber : </b>" + callbackTelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>CallbackTelephoneNumber : </b>" + callbackTelephoneNumber + "<br>";
                         }
-                        string faxNumber = mapiContact.ElectronicAddresses.HomeFax.FaxNumber;
-                        if (!string.IsNullOrEmpty(faxNumber))
+                        string homeFaxNumber = mapiContact.ElectronicAddresses.HomeFax.FaxNumber;
+                        if (!string.IsNullOrEmpty(homeFaxNumber))
                         {
-                            text8 = text8 + "<b>HomeFax_FaxNumber : </b>" + faxNumber + "<br>";
+                            contact_str = contact_str + "<b>HomeFax_FaxNumber : </b>" + homeFaxNumber + "<br>";
                         }
-                        string faxNumber2 = mapiContact.ElectronicAddresses.BusinessFax.FaxNumber;
-                        if (!string.IsNullOrEmpty(faxNumber2))
+                        string businessFaxNumber = mapiContact.ElectronicAddresses.BusinessFax.FaxNumber;
+                        if (!string.IsNullOrEmpty(businessFaxNumber))
                         {
-                            text8 = text8 + "<b>BusinessFax_FaxNumber : </b>" + faxNumber2 + "<br>";
+                            contact_str = contact_str + "<b>BusinessFax_FaxNumber : </b>" + businessFaxNumber + "<br>";
                         }
                         string carTelephoneNumber = mapiContact.Telephones.CarTelephoneNumber;
                         if (!string.IsNullOrEmpty(carTelephoneNumber))
                         {
-                            text8 = text8 + "<b>CarTelephoneNumber : </b>" + carTelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>CarTelephoneNumber : </b>" + carTelephoneNumber + "<br>";
                         }
                         string companyMainTelephoneNumber = mapiContact.Telephones.CompanyMainTelephoneNumber;
                         if (!string.IsNullOrEmpty(companyMainTelephoneNumber))
                         {
-                            text8 = text8 + "<b>CompanyMainTelephoneNumber : </b>" + companyMainTelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>CompanyMainTelephoneNumber : </b>" + companyMainTelephoneNumber + "<br>";
                         }
                         string home2TelephoneNumber = mapiContact.Telephones.Home2TelephoneNumber;
                         if (!string.IsNullOrEmpty(home2TelephoneNumber))
                         {
-                            text8 = text8 + "<b>Home2TelephoneNumber : </b>" + home2TelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>Home2TelephoneNumber : </b>" + home2TelephoneNumber + "<br>";
                         }
                         string homeTelephoneNumber = mapiContact.Telephones.HomeTelephoneNumber;
                         if (!string.IsNullOrEmpty(homeTelephoneNumber))
                         {
-                            text8 = text8 + "<b>HomeTelephoneNumber : </b>" + homeTelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>HomeTelephoneNumber : </b>" + homeTelephoneNumber + "<br>";
                         }
                         string isdnNumber = mapiContact.Telephones.IsdnNumber;
                         if (!string.IsNullOrEmpty(isdnNumber))
                         {
-                            text8 = text8 + "<b>IsdnNumber : </b>" + isdnNumber + "<br>";
+                            contact_str = contact_str + "<b>IsdnNumber : </b>" + isdnNumber + "<br>";
                         }
                         string mobileTelephoneNumber = mapiContact.Telephones.MobileTelephoneNumber;
                         if (!string.IsNullOrEmpty(mobileTelephoneNumber))
                         {
-                            text8 = text8 + "<b>MobileTelephoneNumber : </b>" + mobileTelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>MobileTelephoneNumber : </b>" + mobileTelephoneNumber + "<br>";
                         }
                         string otherTelephoneNumber = mapiContact.Telephones.OtherTelephoneNumber;
                         if (!string.IsNullOrEmpty(otherTelephoneNumber))
                         {
-                            text8 = text8 + "<b>OtherTelephoneNumber : </b>" + otherTelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>OtherTelephoneNumber : </b>" + otherTelephoneNumber + "<br>";
                         }
                         string pagerTelephoneNumber = mapiContact.Telephones.PagerTelephoneNumber;
                         if (!string.IsNullOrEmpty(pagerTelephoneNumber))
                         {
-                            text8 = text8 + "<b>PagerTelephoneNumber : </b>" + pagerTelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>PagerTelephoneNumber : </b>" + pagerTelephoneNumber + "<br>";
                         }
                         string primaryTelephoneNumber = mapiContact.Telephones.PrimaryTelephoneNumber;
                         if (!string.IsNullOrEmpty(primaryTelephoneNumber))
                         {
-                            text8 = text8 + "<b>PrimaryTelephoneNumber : </b>" + primaryTelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>PrimaryTelephoneNumber : </b>" + primaryTelephoneNumber + "<br>";
                         }
                         string radioTelephoneNumber = mapiContact.Telephones.RadioTelephoneNumber;
                         if (!string.IsNullOrEmpty(radioTelephoneNumber))
                         {
-                            text8 = text8 + "<b>RadioTelephoneNumber : </b>" + radioTelephoneNumber + "<br>";
+                            contact_str = contact_str + "<b>RadioTelephoneNumber : </b>" + radioTelephoneNumber + "<br>";
                         }
                         string telexNumber = mapiContact.Telephones.TelexNumber;
                         if (!string.IsNullOrEmpty(telexNumber))
                         {
-                            text8 = text8 + "<b>TelexNumber : </b>" + telexNumber + "<br>";
+                            contact_str = contact_str + "<b>TelexNumber : </b>" + telexNumber + "<br>";
                         }
                         string ttyTddPhoneNumber = mapiContact.Telephones.TtyTddPhoneNumber;
                         if (!string.IsNullOrEmpty(ttyTddPhoneNumber))
                         {
-                            text8 = text8 + "<b>TtyTddPhoneNumber : </b>" + ttyTddPhoneNumber + "<br>";
+                            contact_str = contact_str + "<b>TtyTddPhoneNumber : </b>" + ttyTddPhoneNumber + "<br>";
                         }
                         string initials = mapiContact.NameInfo.Initials;
                         if (!string.IsNullOrEmpty(initials))
                         {
-                            text8 = text8 + "<b>Initials : </b>" + initials + "<br>";
+                            contact_str = contact_str + "<b>Initials : </b>" + initials + "<br>";
                         }
                         string nickname = mapiContact.NameInfo.Nickname;
                         if (!string.IsNullOrEmpty(nickname))
                         {
-                            text8 = text8 + "<b>Nickname : </b>" + nickname + "<br>";
+                            contact_str = contact_str + "<b>Nickname : </b>" + nickname + "<br>";
                         }
                         string givenName = mapiContact.NameInfo.GivenName;
                         if (!string.IsNullOrEmpty(givenName))
                         {
-                            text8 = text8 + "<b>First Name : </b>" + givenName + "<br>";
+                            contact_str = contact_str + "<b>First Name : </b>" + givenName + "<br>";
                         }
                         string middleName = mapiContact.NameInfo.MiddleName;
                         if (!string.IsNullOrEmpty(middleName))
                         {
-                            text8 = text8 + "<b>Middle Name : </b>" + middleName + "<br>";
+                            contact_str = contact_str + "<b>Middle Name : </b>" + middleName + "<br>";
                         }
                         string surname = mapiContact.NameInfo.Surname;
                         if (!string.IsNullOrEmpty(surname))
                         {
-                            text8 = text8 + "<b>Last Name : </b>" + surname + "<br>";
+                            contact_str = contact_str + "<b>Last Name : </b>" + surname + "<br>";
                         }
-                        string text9 = tempPath + "left.html";
-                        if (File.Exists(text9))
+                        string temp_file_path = tempPath + "left.html";
+                        if (File.Exists(temp_file_path))
                         {
-                            File.Delete(text9);
+                            File.Delete(temp_file_path);
                         }
-                        using (StreamWriter streamWriter = new StreamWriter(text9, false, Encoding.UTF8))
+                        using (StreamWriter sw = new StreamWriter(temp_file_path, false, Encoding.UTF8))
                         {
-                            streamWriter.Write(MarkOfTheWeb + text8);
-                            streamWriter.Close();
+                            sw.Write(MarkOfTheWeb + contact_str);
+                            sw.Close();
                         }
-                        string text11 = ""; string text10 = "<frameset cols=\"50%,*\">";
-                        text10 = text10 + "<frame src=\"" + text9 + "\">";
-                        text10 = text10 + "<frame src=\"" + text7 + "\">";
-                        text10 += "</frameset>";
+                        string main_file_path = "";
+                        string main_str = "<frameset cols=\"50%,*\">";
+                        main_str = main_str + "<frame src=\"" + temp_file_path + "\">";
+                        main_str = main_str + "<frame src=\"" + file_path + "\">";
+                        main_str += "</frameset>";
                         try
                         {
-                            text11 = tempPath + "main.html";
-                            if (File.Exists(text11))
+                            main_file_path = tempPath + "main.html";
+                            if (File.Exists(main_file_path))
                             {
-                                File.Delete(text11);
+                                File.Delete(main_file_path);
                             }
-                            using (StreamWriter streamWriter2 = new StreamWriter(text11, false, Encoding.UTF8))
+                            using (StreamWriter sw = new StreamWriter(main_file_path, false, Encoding.UTF8))
                             {
-                                streamWriter2.Write(text10);
-                                streamWriter2.Close();
+                                sw.Write(main_str);
+                                sw.Close();
                             }
                         }
                         catch { }
-                        if (text11 != "" && File.Exists(text11))
+                        if (main_file_path != "" && File.Exists(main_file_path))
                         {
-                            this.webBrowser1.Url = new Uri(text11);
+                            this.webBrowser1.Url = new Uri(main_file_path);
                             return;
                         }
                     }
                     else if (mapiMessage.MessageClass.ToLower().Contains("appointment"))
                     {
-                        string text12 = "";
-                        MapiCalendar mapiCalendar = new MapiCalendar();
-                        mapiCalendar = (MapiCalendar)mapiMessage.ToMapiMessageItem();
-                        DateTime startDate = mapiCalendar.StartDate;
-                        string text13 = mapiCalendar.StartDate.ToString();
-                        if (!string.IsNullOrEmpty(text13))
+                        string appointment_str = "";
+                        MapiCalendar mapiCalendar = (MapiCalendar)mapiMessage.ToMapiMessageItem();
+                        string startDate = mapiCalendar.StartDate.ToString();
+                        if (!string.IsNullOrEmpty(startDate))
                         {
-                            text12 = text12 + "<b>StartDate : </b>" + text13 + "<br>";
+                            appointment_str = appointment_str + "<b>StartDate : </b>" + startDate + "<br>";
                         }
-                        DateTime endDate = mapiCalendar.EndDate;
-                        string text14 = mapiCalendar.EndDate.ToString();
-                        if (!string.IsNullOrEmpty(text14))
+                        string endDate = mapiCalendar.EndDate.ToString();
+                        if (!string.IsNullOrEmpty(endDate))
                         {
-                            text12 = text12 + "<b>EndDate : </b>" + text14 + "<br>";
+                            appointment_str = appointment_str + "<b>EndDate : </b>" + endDate + "<br>";
                         }
                         if (mapiCalendar.Location != null)
                         {
                             string location = mapiCalendar.Location;
                             if (!string.IsNullOrEmpty(location))
                             {
-                                text12 = text12 + "<b>Location : </b>" + location + "<br>";
+                                appointment_str = appointment_str + "<b>Location : </b>" + location + "<br>";
                             }
                         }
                         if (mapiCalendar.Subject != null)
@@ -495,109 +487,108 @@ namespace NormeVo
                             string subject = mapiCalendar.Subject;
                             if (!string.IsNullOrEmpty(subject))
                             {
-                                text12 = text12 + "<b>Subject : </b>" + subject + "<br>";
+                                appointment_str = appointment_str + "<b>Subject : </b>" + subject + "<br>";
                             }
                         }
-                        string text15 = tempPath + "left.html";
-                        if (File.Exists(text15))
+                        string temp_file_path = tempPath + "left.html";
+                        if (File.Exists(temp_file_path))
                         {
-                            File.Delete(text15);
+                            File.Delete(temp_file_path);
                         }
-                        using (StreamWriter streamWriter3 = new StreamWriter(text15, false, Encoding.UTF8))
+                        using (StreamWriter sw = new StreamWriter(temp_file_path, false, Encoding.UTF8))
                         {
-                            streamWriter3.Write(MarkOfTheWeb + text12);
-                            streamWriter3.Close();
+                            sw.Write(MarkOfTheWeb + appointment_str);
+                            sw.Close();
                         }
-                        string text17 = ""; string text16 = "<frameset cols=\"50%,*\">";
-                        text16 = text16 + "<frame src=\"" + text15 + "\">";
-                        text16 = text16 + "<frame src=\"" + text7 + "\">";
-                        text16 += "</frameset>";
+                        string main_file_path = "";
+                        string main_str = "<frameset cols=\"50%,*\">";
+                        main_str = main_str + "<frame src=\"" + temp_file_path + "\">";
+                        main_str = main_str + "<frame src=\"" + file_path + "\">";
+                        main_str += "</frameset>";
                         try
                         {
-                            text17 = tempPath + "main.html";
-                            if (File.Exists(text17))
+                            main_file_path = tempPath + "main.html";
+                            if (File.Exists(main_file_path))
                             {
-                                File.Delete(text17);
+                                File.Delete(main_file_path);
                             }
-                            using (StreamWriter streamWriter4 = new StreamWriter(text17, false, Encoding.UTF8))
+                            using (StreamWriter sw = new StreamWriter(main_file_path, false, Encoding.UTF8))
                             {
-                                streamWriter4.Write(text16);
-                                streamWriter4.Close();
+                                sw.Write(main_str);
+                                sw.Close();
                             }
                         }
                         catch
                         {
                         }
-                        if (text17 != "" && File.Exists(text17))
+                        if (main_file_path != "" && File.Exists(main_file_path))
                         {
-                            this.webBrowser1.Url = new Uri(text17);
+                            this.webBrowser1.Url = new Uri(main_file_path);
                             return;
                         }
                     }
                     else if (mapiMessage.MessageClass.ToLower().Contains("task"))
                     {
-                        string text18 = "";
-                        MapiTask mapiTask = new MapiTask();
-                        mapiTask = (MapiTask)mapiMessage.ToMapiMessageItem();
-                        DateTime startDate2 = mapiTask.StartDate;
-                        string text19 = mapiTask.StartDate.ToString();
-                        if (!string.IsNullOrEmpty(text19))
+                        string task_str = "";
+                        MapiTask mapiTask = (MapiTask)mapiMessage.ToMapiMessageItem();
+                        string startDate = mapiTask.StartDate.ToString();
+                        if (!string.IsNullOrEmpty(startDate))
                         {
-                            text18 = text18 + "<b>StartDate : </b>" + text19 + "<br>";
+                            task_str = task_str + "<b>StartDate : </b>" + startDate + "<br>";
                         }
-                        DateTime dueDate = mapiTask.DueDate;
-                        string text20 = mapiTask.DueDate.ToString();
-                        if (!string.IsNullOrEmpty(text20))
+                        string dueDate = mapiTask.DueDate.ToString();
+                        if (!string.IsNullOrEmpty(dueDate))
                         {
-                            text18 = text18 + "<b>DueDate : </b>" + text20 + "<br>";
+                            task_str = task_str + "<b>DueDate : </b>" + dueDate + "<br>";
                         }
                         if (mapiTask.Subject != null)
                         {
-                            string subject2 = mapiTask.Subject;
-                            if (!string.IsNullOrEmpty(subject2))
+                            string subject = mapiTask.Subject;
+                            if (!string.IsNullOrEmpty(subject))
                             {
-                                text18 = text18 + "<b>Subject : </b>" + subject2 + "<br>";
+                                task_str = task_str + "<b>Subject : </b>" + subject + "<br>";
                             }
                         }
-                        string text21 = tempPath + "left.html";
-                        if (File.Exists(text21))
+                        string temp_file_path = tempPath + "left.html";
+                        if (File.Exists(temp_file_path))
                         {
-                            File.Delete(text21);
+                            File.Delete(temp_file_path);
                         }
-                        using (StreamWriter streamWriter5 = new StreamWriter(text21, false, Encoding.UTF8))
+                        using (StreamWriter sw = new StreamWriter(temp_file_path, false, Encoding.UTF8))
                         {
-                            streamWriter5.Write(MarkOfTheWeb + text18);
-                            streamWriter5.Close();
+                            sw.Write(MarkOfTheWeb + task_str);
+                            sw.Close();
                         }
-                        string text23 = ""; string text22 = "<frameset cols=\"50%,*\">";
-                        text22 = text22 + "<frame src=\"" + text21 + "\">";
-                        text22 = text22 + "<frame src=\"" + text7 + "\">";
-                        text22 += "</frameset>";
+                        string main_file_path = "";
+                        string main_str = "<frameset cols=\"50%,*\">";
+                        main_str = main_str + "<frame src=\"" + temp_file_path + "\">";
+                        main_str = main_str + "<frame src=\"" + file_path + "\">";
+                        main_str += "</frameset>";
                         try
                         {
-                            text23 = tempPath + "main.html";
-                            if (File.Exists(text23))
+                            main_file_path = tempPath + "main.html";
+                            if (File.Exists(main_file_path))
                             {
-                                File.Delete(text23);
+                                File.Delete(main_file_path);
                             }
-                            using (StreamWriter streamWriter6 = new StreamWriter(text23, false, Encoding.UTF8))
+                            using (StreamWriter sw = new StreamWriter(main_file_path, false, Encoding.UTF8))
                             {
-                                streamWriter6.Write(text22);
-                                streamWriter6.Close();
+                                sw.Write(main_str);
+                                sw.Close();
                             }
                         }
                         catch
                         {
                         }
-                        if (text23 != "" && File.Exists(text23))
+                        if (main_file_path != "" && File.Exists(main_file_path))
                         {
-                            this.webBrowser1.Url = new Uri(text23);
+                            this.webBrowser1.Url = new Uri(main_file_path);
                             return;
                         }
                     }
-                    else if (text7 != "" && File.Exists(text7))
+                    else if (file_path != "" && File.Exists(file_path))
                     {
-                        this.webBrowser1.Url = new Uri(text7);
+                        this.webBrowser1.Url = new Uri(file_path);
                     }
                 }
             }
