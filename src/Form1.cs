@@ -224,8 +224,7 @@ namespace NormeVo
                         if (mapiMessage.MessageClass.ToLower().Contains("contact"))
                         {
                             string contact_str = "";
-                            MapiContact mapiContact = new MapiContact();
-                            mapiContact = (MapiContact)mapiMessage.ToMapiMessageItem();
+                            MapiContact mapiContact = (MapiContact)mapiMessage.ToMapiMessageItem();
                             string temp_str = mapiContact.NameInfo.DisplayName;
                             if (!string.IsNullOrEmpty(temp_str))
                             {
@@ -573,8 +572,7 @@ namespace NormeVo
                         else if (mapiMessage.MessageClass.ToLower().Contains("appointment"))
                         {
                             string appointment_str = "";
-                            MapiCalendar mapiCalendar = new MapiCalendar();
-                            mapiCalendar = (MapiCalendar)mapiMessage.ToMapiMessageItem();
+                            MapiCalendar mapiCalendar = (MapiCalendar)mapiMessage.ToMapiMessageItem();
                             DateTime dt_temp;
                             dt_temp = mapiCalendar.StartDate;
                             string temp = dt_temp.ToString();
@@ -646,8 +644,7 @@ namespace NormeVo
                         else if (mapiMessage.MessageClass.ToLower().Contains("task"))
                         {
                             string task_str = "";
-                            MapiTask mapiTask = new MapiTask();
-                            mapiTask = (MapiTask)mapiMessage.ToMapiMessageItem();
+                            MapiTask mapiTask = (MapiTask)mapiMessage.ToMapiMessageItem();
                             DateTime dt_temp;
                             dt_temp = mapiTask.StartDate;
                             string temp = dt_temp.ToString();
