@@ -359,7 +359,7 @@ namespace NormeVo
             contextMenuStrip1.Name = "contextMenuStrip1";
             contextMenuStrip1.Size = new Size(162, 26);
             // exportListItemsToolStripMenuItem
-            exportListItemsToolStripMenuItem.Image = (Image)Properties.Resources.Export;
+            exportListItemsToolStripMenuItem.Image = Properties.Resources.Export;
             exportListItemsToolStripMenuItem.Name = "exportListItemsToolStripMenuItem";
             exportListItemsToolStripMenuItem.Size = new Size(161, 22);
             exportListItemsToolStripMenuItem.Text = "Export List Items";
@@ -476,7 +476,7 @@ namespace NormeVo
             pictureBox1.TabStop = false;
             // toolStrip1
             toolStrip1.AutoSize = false;
-            toolStrip1.BackgroundImage = (Image)Properties.Resources.headerbg;
+            toolStrip1.BackgroundImage = Properties.Resources.headerbg;
             toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButtonOpen, toolStripSeparator1, toolStripButtonOnline, toolStripSeparator6, toolStripButtonExport, toolStripSeparator2, 
                 toolStripButton1, toolStripSeparator4, toolStripButtonExchange, toolStripSeparator8, toolStripButtonBuyNow, toolStripSeparator3, toolStripButton2, toolStripSeparator7, 
                 toolStripButtonHelp, toolStripSeparator5, toolStripButtonExit });
@@ -487,7 +487,7 @@ namespace NormeVo
             toolStrip1.TabIndex = 2;
             toolStrip1.Text = "toolStrip1";
             // toolStripButtonOpen
-            toolStripButtonOpen.Image = (Image)Properties.Resources.open;
+            toolStripButtonOpen.Image = Properties.Resources.open;
             toolStripButtonOpen.ImageScaling = ToolStripItemImageScaling.None;
             toolStripButtonOpen.ImageTransparentColor = Color.Magenta;
             toolStripButtonOpen.Name = "toolStripButtonOpen";
@@ -511,7 +511,7 @@ namespace NormeVo
             toolStripSeparator6.Name = "toolStripSeparator6";
             toolStripSeparator6.Size = new Size(6, 60);
             // toolStripButtonExport
-            toolStripButtonExport.Image = (Image)Properties.Resources.Export;
+            toolStripButtonExport.Image = Properties.Resources.Export;
             toolStripButtonExport.ImageScaling = ToolStripItemImageScaling.None;
             toolStripButtonExport.ImageTransparentColor = Color.Magenta;
             toolStripButtonExport.Name = "toolStripButtonExport";
@@ -572,7 +572,7 @@ namespace NormeVo
             toolStripSeparator7.Size = new Size(6, 60);
             toolStripSeparator7.Visible = false;
             // toolStripButtonHelp
-            toolStripButtonHelp.Image = (Image)Properties.Resources.Help;
+            toolStripButtonHelp.Image = Properties.Resources.Help;
             toolStripButtonHelp.ImageScaling = ToolStripItemImageScaling.None;
             toolStripButtonHelp.ImageTransparentColor = Color.Magenta;
             toolStripButtonHelp.Name = "toolStripButtonHelp";
@@ -586,7 +586,7 @@ namespace NormeVo
             toolStripSeparator5.Size = new Size(6, 60);
             toolStripSeparator5.Visible = false;
             // toolStripButtonExit
-            toolStripButtonExit.Image = (Image)Properties.Resources.exit;
+            toolStripButtonExit.Image = Properties.Resources.exit;
             toolStripButtonExit.ImageScaling = ToolStripItemImageScaling.None;
             toolStripButtonExit.ImageTransparentColor = Color.Magenta;
             toolStripButtonExit.Name = "toolStripButtonExit";
@@ -625,7 +625,7 @@ namespace NormeVo
             // panel5
             panel5.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             panel5.BackColor = SystemColors.ButtonFace;
-            panel5.BackgroundImage = (Image)Properties.Resources.headerbg;
+            panel5.BackgroundImage = Properties.Resources.headerbg;
             panel5.Controls.Add(Progresspanel6);
             panel5.Controls.Add(textBoxszCc);
             panel5.Controls.Add(textBoxszTo);
@@ -687,30 +687,30 @@ namespace NormeVo
             loadingStatus.Text = "Please wait ... Loading Message";
             // outlookBar1
             outlookBar1.BackColor = SystemColors.Highlight;
-            outlookBar1.BackgroundImage = (Image)Properties.Resources.headerbg;
+            outlookBar1.BackgroundImage = Properties.Resources.headerbg;
             outlookBar1.ButtonHeight = 40;
             outlookBarButton1.Enabled = true;
-            outlookBarButton1.Image = (Image)Properties.Resources.Mails;
+            outlookBarButton1.Image = Properties.Resources.Mails;
             outlookBarButton1.Tag = null;
             outlookBarButton1.Text = "Mails";
             outlookBarButton2.Enabled = true;
-            outlookBarButton2.Image = (Image)Properties.Resources.Contacts;
+            outlookBarButton2.Image = Properties.Resources.Contacts;
             outlookBarButton2.Tag = null;
             outlookBarButton2.Text = "Contacts";
             outlookBarButton3.Enabled = true;
-            outlookBarButton3.Image = (Image)Properties.Resources.calendar;
+            outlookBarButton3.Image = Properties.Resources.calendar;
             outlookBarButton3.Tag = null;
             outlookBarButton3.Text = "Calendar";
             outlookBarButton4.Enabled = true;
-            outlookBarButton4.Image = (Image)Properties.Resources.tasks;
+            outlookBarButton4.Image = Properties.Resources.tasks;
             outlookBarButton4.Tag = null;
             outlookBarButton4.Text = "Tasks";
             outlookBarButton5.Enabled = true;
-            outlookBarButton5.Image = (Image)Properties.Resources.notes;
+            outlookBarButton5.Image = Properties.Resources.notes;
             outlookBarButton5.Tag = null;
             outlookBarButton5.Text = "Notes";
             outlookBarButton6.Enabled = true;
-            outlookBarButton6.Image = (Image)Properties.Resources.journal;
+            outlookBarButton6.Image = Properties.Resources.journal;
             outlookBarButton6.Tag = null;
             outlookBarButton6.Text = "Journal";
             outlookBar1.Buttons.Add(outlookBarButton1);
