@@ -7,7 +7,7 @@ using Xunit;
 namespace NormeVo.Tests
 {
     /// <summary>
-    /// Jobs 2 and 3: open a Zimbra export, see its folders, browse their items.
+    /// Open a Zimbra export, see its folders, browse their items.
     /// </summary>
     public class BrowseTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace NormeVo.Tests
 {
     /// <summary>
-    /// Jobs 6 and 7: Export Now (checked folders) and Export List Items (selected rows), opened from
+    /// Export Now (checked folders) and Export List Items (selected rows), opened from
     /// the main window's handlers and driven through the dialog's own controls.
     /// </summary>
     public class ExportTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace NormeVo.Tests
 {
     /// <summary>
-    /// Job 10: the checked folders of an archive moved into a Gmail mailbox (the local Dovecot, which the
+    /// The checked folders of an archive moved into a Gmail mailbox (the local Dovecot, which the
     /// tests' settings file names as the Gmail server).
     /// </summary>
     [Collection("Dovecot")]

@@ -10,7 +10,7 @@ using Xunit;
 namespace NormeVo.Tests
 {
     /// <summary>
-    /// Jobs 11, 12 and 13: registration against the licence server, help links, exit.
+    /// Registration against the licence server, help links, exit.
     /// </summary>
     public class LicenceAndHelpTests
     {

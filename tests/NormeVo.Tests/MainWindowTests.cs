@@ -7,7 +7,7 @@ using Xunit;
 namespace NormeVo.Tests
 {
     /// <summary>
-    /// Job 1: the main window starts with its toolbar, tree, list and outlook bar.
+    /// The main window starts with its toolbar, tree, list and outlook bar.
     /// </summary>
     public class MainWindowTests
     {

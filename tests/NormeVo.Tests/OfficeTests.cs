@@ -10,7 +10,7 @@ using Xunit;
 namespace NormeVo.Tests
 {
     /// <summary>
-    /// Jobs 8 and 9: the toolbar's Office365 and Exchange buttons sign in and move the checked folders into
+    /// The toolbar's Office365 and Exchange buttons sign in and move the checked folders into
     /// the stand-in mailbox (under ews_mailbox_folder of the tests' App.config).
     /// </summary>
     public class OfficeTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace NormeVo.Tests
 {
     /// <summary>
-    /// Job 5: sign in to a live mailbox (the local Dovecot), browse its folders, preview a message.
+    /// Sign in to a live mailbox (the local Dovecot), browse its folders, preview a message.
     /// </summary>
     [Collection("Dovecot")]
     public class OnlineTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace NormeVo.Tests
 {
     /// <summary>
-    /// Job 4: selecting a row of an opened archive previews the item.
+    /// Selecting a row of an opened archive previews the item.
     /// </summary>
     public class PreviewTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace NormeVo.Tests
 {
     /// <summary>
-    /// Issue 3 through OLMFileReader: Zimbra items (.eml, .meta, out of the .tgz) and OLM XML items (job 14).
+    /// OLMFileReader: Zimbra items (.eml, .meta, out of the .tgz) and OLM XML items.
     /// </summary>
     public class ReaderTests
     {
