@@ -619,7 +619,6 @@ namespace NormeVo
         /// <returns>^Mapi Message</returns>
         public MapiMessage CreateMapiMessage(OLMMessageInfo TempMessage)
         {
-            MapiMessage mapiMessageBase = new MapiMessage();
             string name = PathCombine(tempPath, "empemail.eml");
 
             createeml(name, TempMessage.MessageInfo.FromEmailAddress, TempMessage.MessageInfo.ToEmailAddress, TempMessage.MessageInfo.BCCEmailAddress, TempMessage.MessageInfo.CcEmailAddress, TempMessage.MessageInfo.ReceivedTime, ReverseUnSignedChar(TempMessage.MessageInfo.Subject));
@@ -629,10 +628,8 @@ namespace NormeVo
             {
                 if (TempMessage.MessageInfo.EmailAttachments.Count > 0)
                 {
-                    int i = 0;
                     foreach (Attachments att in TempMessage.MessageInfo.EmailAttachments)
                     {
-                        i++;
                         try
                         {
 
@@ -677,7 +674,7 @@ namespace NormeVo
                 msg.Body = ReverseUnSignedChar(TempMessage.MessageInfo.TextBody);
             }
 
-            mapiMessageBase = MapiMessage.FromMailMessage(msg);
+            MapiMessage mapiMessageBase = MapiMessage.FromMailMessage(msg);
             mapiMessageBase.MessageClass = "IPM.Note";
             mapiMessageBase.DeliveryTime = msg.Date;
             mapiMessageBase.ClientSubmitTime = msg.Date;
@@ -780,10 +777,10 @@ namespace NormeVo
             List<NodeAttibute> attributes = new List<NodeAttibute>();
             foreach (XAttribute atr in node.Attributes())
             {
-                var atr1 = new NodeAttibute();
-                atr1.Name = atr.Name.LocalName;
-                atr1.Value = atr.Value;
-                attributes.Add(atr1);
+                var nodeAttribute = new NodeAttibute();
+                nodeAttribute.Name = atr.Name.LocalName;
+                nodeAttribute.Value = atr.Value;
+                attributes.Add(nodeAttribute);
             }
             return attributes;
         }
@@ -1701,22 +1698,22 @@ namespace NormeVo
                                             startdate = startdate.Replace(" ", "");
                                             if (startdate.Contains("T"))
                                             {
-                                                string startdate1 = startdate.Split('T')[0];
+                                                string datePart = startdate.Split('T')[0];
                                                 try
                                                 {
-                                                    startdate1 = GetDate(startdate1);
+                                                    datePart = GetDate(datePart);
                                                 }
                                                 catch
                                                 {
 
                                                 }
-                                                string startdate2 = startdate.Split('T')[1];
-                                                if (startdate2.Length >= 6)
+                                                string timePart = startdate.Split('T')[1];
+                                                if (timePart.Length >= 6)
                                                 {
-                                                    startdate2 = startdate2.Substring(0, 6);
-                                                    startdate2 = GetTime(startdate2);
+                                                    timePart = timePart.Substring(0, 6);
+                                                    timePart = GetTime(timePart);
                                                 }
-                                                startdate = startdate1 + " " + startdate2;
+                                                startdate = datePart + " " + timePart;
                                             }
                                             try
                                             {
@@ -1764,22 +1761,22 @@ namespace NormeVo
                                             enddate = enddate.Replace(" ", "");
                                             if (enddate.Contains("T"))
                                             {
-                                                string enddate1 = enddate.Split('T')[0];
+                                                string datePart = enddate.Split('T')[0];
                                                 try
                                                 {
-                                                    enddate1 = GetDate(enddate1);
+                                                    datePart = GetDate(datePart);
                                                 }
                                                 catch
                                                 {
 
                                                 }
-                                                string enddate2 = enddate.Split('T')[1];
-                                                if (enddate2.Length >= 6)
+                                                string timePart = enddate.Split('T')[1];
+                                                if (timePart.Length >= 6)
                                                 {
-                                                    enddate2 = enddate2.Substring(0, 6);
-                                                    enddate2 = GetTime(enddate2);
+                                                    timePart = timePart.Substring(0, 6);
+                                                    timePart = GetTime(timePart);
                                                 }
-                                                enddate = enddate1 + " " + enddate2;
+                                                enddate = datePart + " " + timePart;
                                             }
                                             try
                                             {
@@ -1841,7 +1838,6 @@ namespace NormeVo
                                         }
                                         if (node.key == "notes") { DescPlain = node.value; mapiCalendar.SetBodyContent(DescPlain, BodyContentType.PlainText); mapiTask.SetBodyContent(DescPlain, BodyContentType.PlainText); mapiContact.SetBodyContent(DescPlain, BodyContentType.PlainText); }
                                         if (node.key == "notesHtml") { DescHtml = node.value; mapiCalendar.SetBodyContent(DescHtml, BodyContentType.Html); mapiTask.SetBodyContent(DescHtml, BodyContentType.Html); mapiContact.SetBodyContent(DescHtml, BodyContentType.Html); }
-                                        if (node.key == "frag") { string frag = node.value; }
                                         if (node.key == "location")
                                         {
                                             location = node.value;
@@ -2028,7 +2024,7 @@ namespace NormeVo
                                         if (node.key == "email")
                                         {
                                             email = node.value;
-                                            mapiContact.ElectronicAddresses.Email1 = (MapiContactElectronicAddress)email;
+                                            mapiContact.ElectronicAddresses.Email1 = email;
                                         }
                                         if (node.key == "senderdate")
                                         {
@@ -2142,12 +2138,12 @@ namespace NormeVo
             try
 
             {
-                string timeval2 = "";
+                string minutes = "";
                 if (string_time.Length >= 4)
                 {
-                    string timeval1 = string_time.Substring(0, 2);
-                    timeval2 = string_time.Substring(2, 2);
-                    output_time = timeval1 + ":" + timeval2;
+                    string hours = string_time.Substring(0, 2);
+                    minutes = string_time.Substring(2, 2);
+                    output_time = hours + ":" + minutes;
                 }
             }
             catch
@@ -2368,22 +2364,22 @@ namespace NormeVo
                                             startdate = startdate.Replace(" ", "");
                                             if (startdate.Contains("T"))
                                             {
-                                                string startdate1 = startdate.Split('T')[0];
+                                                string datePart = startdate.Split('T')[0];
                                                 try
                                                 {
-                                                    startdate1 = GetDate(startdate1);
+                                                    datePart = GetDate(datePart);
                                                 }
                                                 catch
                                                 {
 
                                                 }
-                                                string startdate2 = startdate.Split('T')[1];
-                                                if (startdate2.Length >= 6)
+                                                string timePart = startdate.Split('T')[1];
+                                                if (timePart.Length >= 6)
                                                 {
-                                                    startdate2 = startdate2.Substring(0, 6);
-                                                    startdate2 = GetTime(startdate2);
+                                                    timePart = timePart.Substring(0, 6);
+                                                    timePart = GetTime(timePart);
                                                 }
-                                                startdate = startdate1 + " " + startdate2;
+                                                startdate = datePart + " " + timePart;
                                             }
                                             try
                                             {
@@ -2423,22 +2419,22 @@ namespace NormeVo
                                             enddate = enddate.Replace(" ", "");
                                             if (enddate.Contains("T"))
                                             {
-                                                string enddate1 = enddate.Split('T')[0];
+                                                string datePart = enddate.Split('T')[0];
                                                 try
                                                 {
-                                                    enddate1 = GetDate(enddate1);
+                                                    datePart = GetDate(datePart);
                                                 }
                                                 catch
                                                 {
 
                                                 }
-                                                string enddate2 = enddate.Split('T')[1];
-                                                if (enddate2.Length >= 6)
+                                                string timePart = enddate.Split('T')[1];
+                                                if (timePart.Length >= 6)
                                                 {
-                                                    enddate2 = enddate2.Substring(0, 6);
-                                                    enddate2 = GetTime(enddate2);
+                                                    timePart = timePart.Substring(0, 6);
+                                                    timePart = GetTime(timePart);
                                                 }
-                                                enddate = enddate1 + " " + enddate2;
+                                                enddate = datePart + " " + timePart;
                                             }
                                             try
                                             {
@@ -2498,7 +2494,6 @@ namespace NormeVo
                                         }
                                         if (node.key == "notes") { DescPlain = node.value; mapiCalendar.SetBodyContent(DescPlain, BodyContentType.PlainText); mapiTask.SetBodyContent(DescPlain, BodyContentType.PlainText); mapiContact.SetBodyContent(DescPlain, BodyContentType.PlainText); }
                                         if (node.key == "notesHtml") { DescHtml = node.value; mapiCalendar.SetBodyContent(DescHtml, BodyContentType.Html); mapiTask.SetBodyContent(DescHtml, BodyContentType.Html); mapiContact.SetBodyContent(DescHtml, BodyContentType.Html); }
-                                        if (node.key == "frag") { string frag = node.value; }
                                         if (node.key == "location")
                                         {
                                             location = node.value;
@@ -2680,7 +2675,7 @@ namespace NormeVo
                                         if (node.key == "email")
                                         {
                                             email = node.value;
-                                            mapiContact.ElectronicAddresses.Email1 = (MapiContactElectronicAddress)email;
+                                            mapiContact.ElectronicAddresses.Email1 = email;
                                         }
                                         if (node.key == "senderdate")
                                         {
@@ -2917,22 +2912,22 @@ namespace NormeVo
                                                 startdate = startdate.Replace(" ", "");
                                                 if (startdate.Contains("T"))
                                                 {
-                                                    string startdate1 = startdate.Split('T')[0];
+                                                    string datePart = startdate.Split('T')[0];
                                                     try
                                                     {
-                                                        startdate1 = GetDate(startdate1);
+                                                        datePart = GetDate(datePart);
                                                     }
                                                     catch
                                                     {
 
                                                     }
-                                                    string startdate2 = startdate.Split('T')[1];
-                                                    if (startdate2.Length >= 6)
+                                                    string timePart = startdate.Split('T')[1];
+                                                    if (timePart.Length >= 6)
                                                     {
-                                                        startdate2 = startdate2.Substring(0, 6);
-                                                        startdate2 = GetTime(startdate2);
+                                                        timePart = timePart.Substring(0, 6);
+                                                        timePart = GetTime(timePart);
                                                     }
-                                                    startdate = startdate1 + " " + startdate2;
+                                                    startdate = datePart + " " + timePart;
                                                 }
                                                 try
                                                 {
@@ -2980,22 +2975,22 @@ namespace NormeVo
                                                 enddate = enddate.Replace(" ", "");
                                                 if (enddate.Contains("T"))
                                                 {
-                                                    string enddate1 = enddate.Split('T')[0];
+                                                    string datePart = enddate.Split('T')[0];
                                                     try
                                                     {
-                                                        enddate1 = GetDate(enddate1);
+                                                        datePart = GetDate(datePart);
                                                     }
                                                     catch
                                                     {
 
                                                     }
-                                                    string enddate2 = enddate.Split('T')[1];
-                                                    if (enddate2.Length >= 6)
+                                                    string timePart = enddate.Split('T')[1];
+                                                    if (timePart.Length >= 6)
                                                     {
-                                                        enddate2 = enddate2.Substring(0, 6);
-                                                        enddate2 = GetTime(enddate2);
+                                                        timePart = timePart.Substring(0, 6);
+                                                        timePart = GetTime(timePart);
                                                     }
-                                                    enddate = enddate1 + " " + enddate2;
+                                                    enddate = datePart + " " + timePart;
                                                 }
                                                 try
                                                 {
@@ -3056,7 +3051,6 @@ namespace NormeVo
                                             }
                                             if (node.key == "notes") { DescPlain = node.value; mapiCalendar.SetBodyContent(DescPlain, BodyContentType.PlainText); mapiTask.SetBodyContent(DescPlain, BodyContentType.PlainText); mapiContact.SetBodyContent(DescPlain, BodyContentType.PlainText); }
                                             if (node.key == "notesHtml") { DescHtml = node.value; mapiCalendar.SetBodyContent(DescHtml, BodyContentType.Html); mapiTask.SetBodyContent(DescHtml, BodyContentType.Html); mapiContact.SetBodyContent(DescHtml, BodyContentType.Html); }
-                                            if (node.key == "frag") { string frag = node.value; }
                                             if (node.key == "location")
                                             {
                                                 location = node.value;
@@ -3235,7 +3229,7 @@ namespace NormeVo
                                             if (node.key == "email")
                                             {
                                                 email = node.value;
-                                                mapiContact.ElectronicAddresses.Email1 = (MapiContactElectronicAddress)email;
+                                                mapiContact.ElectronicAddresses.Email1 = email;
                                             }
                                             if (node.key == "senderdate")
                                             {
@@ -3363,36 +3357,35 @@ namespace NormeVo
         string extractRegexData(string input, string first, string last)
         {
             string match = "";
-            string output = "";
             if (!String.IsNullOrEmpty(input))
             {
 
                 string holder = ":" + first;//params as Zimbra falls has poor parsing capability and So we have to manually insert our params
-                string holder1 = input;
-                string[] holder2 = holder1.Split(new string[] { holder }, StringSplitOptions.None);
-                holder1 = holder;
-                if (holder2.Count() == 2)
+                string text = input;
+                string[] parts = text.Split(new string[] { holder }, StringSplitOptions.None);
+                text = holder;
+                if (parts.Count() == 2)
                 {
-                    holder1 += holder2[1];
+                    text += parts[1];
                 }
 
-                if (holder2.Count() == 3)
+                if (parts.Count() == 3)
                 {
-                    holder1 += holder2[1];
-                    holder1 += holder;
-                    holder1 += holder2[2];
+                    text += parts[1];
+                    text += holder;
+                    text += parts[2];
                 }
 
-                string[] holder4 = holder1.Split(new string[] { ":" }, StringSplitOptions.None);
-                if (holder2.Count() > 1)
+                string[] fields = text.Split(new string[] { ":" }, StringSplitOptions.None);
+                if (parts.Count() > 1)
                 {
-                    first = holder4[1];
+                    first = fields[1];
                 }
 
                 string pattern = first + ":" + "(.*)" + last;
                 if (!String.IsNullOrEmpty(pattern))
                 {
-                    MatchCollection results = Regex.Matches(holder1, pattern);
+                    MatchCollection results = Regex.Matches(text, pattern);
                     try
                     {
                         if (results.Count > 0)
@@ -3411,7 +3404,7 @@ namespace NormeVo
                     }
                 }
             }
-            string testnewout = first + output + ":";
+            string testnewout = first + ":";
             if (!String.IsNullOrEmpty(match) && match.Length > testnewout.Length)
             {
                 match = match.Substring(testnewout.Length, match.Length - testnewout.Length - last.Length);
@@ -3474,10 +3467,10 @@ namespace NormeVo
                                     int keyValIndex = numberIndex + 2;
                                     if (keyValIndex < arrayString.Count())
                                     {
-                                        string keyVal1 = arrayString[keyValIndex].ToString();
-                                        keyVal1 = keyVal1.Substring(0, keyVal1.Length - 1);
+                                        string keyVal = arrayString[keyValIndex].ToString();
+                                        keyVal = keyVal.Substring(0, keyVal.Length - 1);
                                         RootNodeholder1.key = "enddate";
-                                        RootNodeholder1.value = keyVal1;
+                                        RootNodeholder1.value = keyVal;
                                         MetaRootNodeholder1.Add(RootNodeholder1);
                                     }
                                 }
@@ -3488,10 +3481,10 @@ namespace NormeVo
                                     int keyValIndex = numberIndex + 2;
                                     if (keyValIndex < arrayString.Count())
                                     {
-                                        string keyVal1 = arrayString[keyValIndex].ToString();
-                                        keyVal1 = keyVal1.Substring(0, keyVal1.Length - 1);
+                                        string keyVal = arrayString[keyValIndex].ToString();
+                                        keyVal = keyVal.Substring(0, keyVal.Length - 1);
                                         RootNodeholder1.key = "startdate";
-                                        RootNodeholder1.value = keyVal1;
+                                        RootNodeholder1.value = keyVal;
                                         MetaRootNodeholder1.Add(RootNodeholder1);
                                     }
                                 }
@@ -3560,10 +3553,10 @@ namespace NormeVo
                                     int keyValIndex = numberIndex + 1;
                                     if (keyValIndex < arrayString.Count())
                                     {
-                                        string keyVal1 = arrayString[keyValIndex].ToString();
-                                        keyVal1 = keyVal1.Substring(0, keyVal1.Length - 1);
+                                        string keyVal = arrayString[keyValIndex].ToString();
+                                        keyVal = keyVal.Substring(0, keyVal.Length - 1);
                                         RootNodeholder1.key = "frag";
-                                        RootNodeholder1.value = keyVal1;
+                                        RootNodeholder1.value = keyVal;
                                         MetaRootNodeholder1.Add(RootNodeholder1);
                                     }
                                 }
@@ -3574,10 +3567,10 @@ namespace NormeVo
                                     int keyValIndex = numberIndex + 1;
                                     if (keyValIndex < arrayString.Count())
                                     {
-                                        string keyVal1 = arrayString[keyValIndex].ToString();
-                                        keyVal1 = keyVal1.Substring(0, keyVal1.Length - 1);
+                                        string keyVal = arrayString[keyValIndex].ToString();
+                                        keyVal = keyVal.Substring(0, keyVal.Length - 1);
                                         RootNodeholder1.key = "location";
-                                        RootNodeholder1.value = keyVal1;
+                                        RootNodeholder1.value = keyVal;
                                         MetaRootNodeholder1.Add(RootNodeholder1);
                                     }
                                 }
@@ -3587,10 +3580,10 @@ namespace NormeVo
                                     int keyValIndex = numberIndex + 1;
                                     if (keyValIndex < arrayString.Count())
                                     {
-                                        string keyVal1 = arrayString[keyValIndex].ToString();
-                                        keyVal1 = keyVal1.Substring(0, keyVal1.Length - 1);
+                                        string keyVal = arrayString[keyValIndex].ToString();
+                                        keyVal = keyVal.Substring(0, keyVal.Length - 1);
                                         RootNodeholder1.key = "status";
-                                        RootNodeholder1.value = keyVal1;
+                                        RootNodeholder1.value = keyVal;
                                         MetaRootNodeholder1.Add(RootNodeholder1);
                                     }
                                 }
@@ -3600,10 +3593,10 @@ namespace NormeVo
                                     int keyValIndex = numberIndex + 1;
                                     if (keyValIndex < arrayString.Count())
                                     {
-                                        string keyVal1 = arrayString[keyValIndex].ToString();
-                                        keyVal1 = keyVal1.Substring(0, keyVal1.Length - 1);
+                                        string keyVal = arrayString[keyValIndex].ToString();
+                                        keyVal = keyVal.Substring(0, keyVal.Length - 1);
                                         RootNodeholder1.key = "company";
-                                        RootNodeholder1.value = keyVal1;
+                                        RootNodeholder1.value = keyVal;
                                         MetaRootNodeholder1.Add(RootNodeholder1);
                                     }
                                 }
@@ -4100,8 +4093,7 @@ namespace NormeVo
                         olmMessageResponse.messagetype = "email";
                         if (element.HasElements)
                         {
-                            EmailInfoData emailInfo = new EmailInfoData();
-                            emailInfo = ParseEmailData(element);
+                            EmailInfoData emailInfo = ParseEmailData(element);
                             olmMessageResponse.MessageInfo = emailInfo;
                         }
                         break;
@@ -4109,8 +4101,7 @@ namespace NormeVo
                         olmMessageResponse.messagetype = "contact";
                         if (element.HasElements)
                         {
-                            ContactInfoData contactInfo = new ContactInfoData();
-                            contactInfo = ParseContactData(element);
+                            ContactInfoData contactInfo = ParseContactData(element);
                             contactInfoList.Add(contactInfo);
                         }
                         break;
@@ -4118,8 +4109,7 @@ namespace NormeVo
                         olmMessageResponse.messagetype = "appointment";
                         if (element.HasElements)
                         {
-                            AppointmentInfoData appointmentinfo = new AppointmentInfoData();
-                            appointmentinfo = ParseAppointmentData(element);
+                            AppointmentInfoData appointmentinfo = ParseAppointmentData(element);
                             appointmentInfoList.Add(appointmentinfo);
                         }
                         break;
@@ -4127,8 +4117,7 @@ namespace NormeVo
                         olmMessageResponse.messagetype = "task";
                         if (element.HasElements)
                         {
-                            TaskInfoData taskDataInfo = new TaskInfoData();
-                            taskDataInfo = ParseTaskData(element);
+                            TaskInfoData taskDataInfo = ParseTaskData(element);
                             taskInfoList.Add(taskDataInfo);
                         }
                         break;
@@ -4136,8 +4125,7 @@ namespace NormeVo
                         olmMessageResponse.messagetype = "note";
                         if (element.HasElements)
                         {
-                            NoteInfoData noteinfo = new NoteInfoData();
-                            noteinfo = ParseNoteData(element);
+                            NoteInfoData noteinfo = ParseNoteData(element);
                             noteInfoList.Add(noteinfo);
                         }
                         break;
